@@ -1,0 +1,83 @@
+using System.IO;
+
+namespace TTL2ETHTest
+{
+    class GetBELMEZAFileData
+    {
+        /// <summary>
+        /// Returns true only if the header tag, the complement pairs and the 8-bit additive
+        /// checksum all match. On success, data holds everything after the first 512 bytes.
+        /// </summary>
+        public static bool GetBELMEZATop(object filePath, out byte[] top,out byte[] data)
+        {
+            top = new byte[1024];
+            data = null;
+
+            BinaryReader br = new BinaryReader(new FileStream((string)filePath, FileMode.Open, FileAccess.Read));
+
+            long Atklen = br.BaseStream.Length;
+            // Files shorter than one 512-byte header are rejected before any read.
+            if (Atklen < 512)
+            {
+                br.Close();
+                return false;
+            }
+            int dataLen = (int)(Atklen - 512);
+            
+            // Reads up to 1024 bytes, but bytes 512 and later also belong to the payload read
+            // next. Because of this, the payload read below starts at offset 1024, not 512, when
+            // the file is that long.
+            br.Read(top,0,1024);
+            // Offsets 0x100 to 0x10F hold 8 byte pairs, and each second byte must be the bitwise
+            // complement of the first. The shift by 24 compares only the low 8 bits of the
+            // promoted ints.
+            if ((top[0] != ((byte)'A')) ||
+                 (top[1] != ((byte)'T')) ||
+                 (top[2] != ((byte)'K')) ||
+                 (top[3] != ((byte)'1')) ||
+                 (top[4] != ((byte)0x55)) ||
+                 (top[5] != ((byte)0xAA)) ||
+                 (((top[0x100])<<24) != ((~top[0x101])<<24)) ||
+                 (((top[0x102])<<24) != ((~top[0x103])<<24)) ||
+                 (((top[0x104])<<24) != ((~top[0x105])<<24)) ||
+                 (((top[0x106])<<24) != ((~top[0x107])<<24)) ||
+                 (((top[0x108])<<24) != ((~top[0x109])<<24)) ||
+                 (((top[0x10a])<<24) != ((~top[0x10b])<<24)) ||
+                 (((top[0x10c])<<24) != ((~top[0x10d])<<24)) ||
+                 (((top[0x10e])<<24) != ((~top[0x10f])<<24))
+               )
+            {
+                br.Close();
+                return false;
+
+            }
+            byte [] bb = new byte[1];
+            bb[0] = 0;
+            // The sum wraps modulo 256 and covers header bytes 4 to 511. Byte 2 is outside this
+            // range, so it can serve as the stored checksum.
+            for (int i = 4; i < 512; i++)
+             {
+                 bb[0] += top[i];
+             }
+
+            byte[] bb1 = new byte[dataLen];
+            br.Read(bb1, 0, (int)(dataLen));
+            for (int i = 0; i < dataLen; i++)
+            {
+                bb[0] += bb1[i];
+            }
+
+            // Byte 2 was already required to be 'K' above, so the checksum must total that value.
+            if (bb[0] != top[2])
+            {
+                br.Close();
+                return false;
+            }
+
+            data = bb1;
+
+            br.Close();
+            return true;
+        }
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Threading;
+using Microsoft.Win32;
+using System.Collections;
+using System.Management;
+
+namespace TTL2ETHTest
+{
+    class ScanningSerialPort 
+    {
+        private Object _form;
+        private Object _cmb;
+        public Object MonitorCom;
+        private int currentSerialPortNumber;
+
+        public ScanningSerialPort(System.Windows.Forms.ComboBox cmb)
+        {
+            _form = null;
+            _cmb = cmb;
+        }
+       
+        public ScanningSerialPort(System.Windows.Forms.Form form, System.Windows.Forms.ComboBox cmb)
+        {
+            _form = form;
+            _cmb = cmb;
+        }
+
+        public void monitorSerialPortChange()
+        {
+            MonitorCom = new Thread(searchAvailableSerialPort);
+            ((Thread)MonitorCom).Start();
+        }
+
+        private string[] proceStrForSerialPort(string[] strs)
+        {
+            ArrayList sort = new ArrayList();
+
+            for (int j = 0; j < strs.Length; j++)
+            {
+                string mid_com = proceGetOpenSerialPortName(strs[j]);
+
+                if (mid_com != null)
+                    sort.Add((char)(sort.Count + 65) + ": " + mid_com + " - " + strs[j]);
+            }
+
+            return (string[])sort.ToArray(typeof(string));
+        }
+
+        private string proceGetOpenSerialPortName(string spName)
+        {
+            if (spName != null)
+            {
+                if (spName.Contains('(') && spName.Contains(')'))
+                {
+                    return spName.Substring(spName.IndexOf('(') + 1, spName.IndexOf(')') - spName.IndexOf('(') - 1);
+                }
+            }
+
+            return null;
+        }
+
+        private string[] searchSerialPort()
+        {
+            // 通过WMI，查找COM口
+            SelectQuery query = new SelectQuery("SELECT * FROM Win32_SerialPort ");
+            // 创建搜索类
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
+            // 获取相关的搜索结果
+            ManagementObjectCollection manageObjCol = searcher.Get();
+            int count = manageObjCol.Count;
+
+            string[] devices = null;
+
+            if (count > 0)
+            {
+                int serialPortNum = 0;
+                devices = new string[count];
+                // 循环检索并注册串口对象
+                foreach (ManagementObject managementObj in manageObjCol)
+                {
+                    devices[serialPortNum] = managementObj["Name"].ToString();
+                    serialPortNum++;
+                }
+                return this.proceStrForSerialPort(devices);
+            }
+
+            return devices;
+        }
+
+        public void searchAvailableSerialPort()
+        {
+            currentSerialPortNumber = SerialPortClass.Port.PortName[3];
+
+            while (true)
+            {
+                string[] filenames = this.searchSerialPort();
+                int i;
+
+                // 没有任何串口设备时，禁用控件
+                if ((filenames == null) || (filenames.Length <= 0))
+                {
+                    ((ComboBox)_cmb).Items.Clear();
+                    while (((ComboBox)_cmb).Items.Count <= 0)
+                    {
+                        Thread.Sleep(100);
+                        Application.DoEvents();
+                    }
+                    return;
+                }
+
+                // 扫描到串口设备时，更新列表控件
+                ((ComboBox)_cmb).Items.Clear();
+                ((ComboBox)_cmb).Items.AddRange(filenames);
+
+                bool find_com = false;
+                for (int j = 0; j < filenames.Length; j++)
+                {
+                    i = filenames[j].IndexOf(':');
+                    if (proceGetOpenSerialPortName(filenames[j]) == proceGetOpenSerialPortName(((ComboBox)_cmb).Text))
+                    {
+                        SerialPortClass.Port.Close();
+                        ((ComboBox)_cmb).Text = filenames[j];
+
+                        try
+                        {
+                            SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[j]);
+                            SerialPortClass.Port.Open();
+                            currentSerialPortNumber = ((int)((ComboBox)_cmb).Text[i - 1]) - (int)'A';
+
+                            find_com = true;
+                            break;
+                        }
+                        catch (Exception)
+                        {
+                            SerialPortClass.Port.Close();
+                            throw;
+                        }
+                    }
+                }
+                if (find_com == false)
+                {
+                    ((ComboBox)_cmb).Text = filenames[0];
+
+                    i = filenames[0].IndexOf(':');
+
+                    SerialPortClass.Port.Close();
+
+                    SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[0]);
+
+                    SerialPortClass.Port.Open();
+
+                    currentSerialPortNumber = ((int)((ComboBox)_cmb).Text[i - 1]) - (int)'A';
+                }
+
+                Thread.Sleep(3000);
+            }
+        }
+    }
+}
