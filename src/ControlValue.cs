@@ -40,4 +40,40 @@ namespace TTL2ETHTest
                 };
         }
     }
+
+    /// <summary>
+    /// One entry of the address mode combo box; shows the text it is built with.
+    /// </summary>
+    public class IPAddreType
+    {
+        private string text;
+
+        public IPAddreType(string text)
+        {
+            this.text = text;
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
+    /// <summary>
+    /// One entry of the baud rate combo box; shows the text it is built with.
+    /// </summary>
+    public class CmbBaudrate
+    {
+        private string text;
+
+        public CmbBaudrate(string text)
+        {
+            this.text = text;
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
 }

@@ -47,7 +47,31 @@ namespace TTL2ETHTest
 
         private void SendFileBtn_Click(object sender, EventArgs e)
         {
-            
+            byte[] top;
+            byte[] data;
+            lab_Fver.Tag = null;
+            GetFiramwareInfo();
+            if (lab_Fver.Tag == null)
+            {
+                //无效文件，已提示
+                return;
+            }
+            if ((byte)lab_Fver.Tag != fwEncod)
+            {
+                MessageBox.Show("固件类型与所选类型不符", "提示");
+                return;
+            }
+            GetBELMEZAFileData.GetBELMEZATop(FilePathTbx.Text, out top, out data);
+            UpdateFirmware update = new UpdateFirmware(mForm.serialPort, mForm.tcpSocket, data, isNetUpdate ? ConnType.Net : ConnType.Com);
+            update.showProgress = (pro) =>
+            {
+                if (!IsDisposed && IsHandleCreated)
+                {
+                    BeginInvoke(new Action(() => updateProgBar(pro)));
+                }
+            };
+            updateProgBar(0);
+            update.Start();
         }
 
         private System.Collections.Generic.List<string> FWUpdateInfo = new List<string>();
@@ -97,12 +121,11 @@ namespace TTL2ETHTest
             double upDatePre = pro*1.0/(FwUptProgreebar.Maximum*1.0);
             int a = (int)(100 * upDatePre);
             // Above 3 percent the bar and text run 3 ahead of the real value, so the first steps
-            // show as a jump. The bar is clamped at Maximum; the text is not clamped and can read
-            // up to 103%.
+            // show as a jump. Both are clamped at the top, so the text reads 100% at most.
             if(a>3)
             {
                 FwUptProgreebar.Value = Math.Min(pro + 3, FwUptProgreebar.Maximum);
-                progressValue.Text = "Progeress: " + (a+3) + "%";
+                progressValue.Text = "Progeress: " + Math.Min(a + 3, 100) + "%";
                 if (pro == 0)
                 {
                     // With pro equal to 0 inside this branch, a is 0, so this call is only reached

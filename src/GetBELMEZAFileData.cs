@@ -4,16 +4,21 @@ namespace TTL2ETHTest
 {
     class GetBELMEZAFileData
     {
+        public static bool GetBELMEZATop(object filePath, out byte[] top,out byte[] data)
+        {
+            return GetBELMEZATop(new FileStream((string)filePath, FileMode.Open, FileAccess.Read), out top, out data);
+        }
+
         /// <summary>
         /// Returns true only if the header tag, the complement pairs and the 8-bit additive
         /// checksum all match. On success, data holds everything after the first 512 bytes.
         /// </summary>
-        public static bool GetBELMEZATop(object filePath, out byte[] top,out byte[] data)
+        public static bool GetBELMEZATop(Stream stream, out byte[] top,out byte[] data)
         {
             top = new byte[1024];
             data = null;
 
-            BinaryReader br = new BinaryReader(new FileStream((string)filePath, FileMode.Open, FileAccess.Read));
+            BinaryReader br = new BinaryReader(stream);
 
             long Atklen = br.BaseStream.Length;
             // Files shorter than one 512-byte header are rejected before any read.
@@ -24,9 +29,8 @@ namespace TTL2ETHTest
             }
             int dataLen = (int)(Atklen - 512);
             
-            // Reads up to 1024 bytes, but bytes 512 and later also belong to the payload read
-            // next. Because of this, the payload read below starts at offset 1024, not 512, when
-            // the file is that long.
+            // Reads up to 1024 bytes into top; bytes 512 and later also belong to the payload, so
+            // the payload is read below from offset 512.
             br.Read(top,0,1024);
             // Offsets 0x100 to 0x10F hold 8 byte pairs, and each second byte must be the bitwise
             // complement of the first. The shift by 24 compares only the low 8 bits of the
@@ -61,6 +65,7 @@ namespace TTL2ETHTest
              }
 
             byte[] bb1 = new byte[dataLen];
+            br.BaseStream.Seek(512, SeekOrigin.Begin);
             br.Read(bb1, 0, (int)(dataLen));
             for (int i = 0; i < dataLen; i++)
             {

@@ -20,10 +20,16 @@ namespace TTL2ETHTest
                 //获得他的响应并Cast成为HttpWebResponse。
                 myReq.Timeout = timeout;
                 HttpWebResponse HttpWResp = (HttpWebResponse)myReq.GetResponse();
+                //关闭响应，释放连接
+                HttpWResp.Close();
                 return HttpWResp.StatusCode.ToString();
             }
             catch (WebException wEx)
             {
+                if (wEx.Response != null)
+                {
+                    wEx.Response.Close();
+                }
                 return (wEx.Status.ToString());
             }
 
@@ -49,6 +55,7 @@ namespace TTL2ETHTest
                 {
                     lines.Add(lineStr);
                 }
+                reponse.Close();
                 return (string[])lines.ToArray(typeof(string));
             }
             catch (Exception e)
@@ -78,6 +85,7 @@ namespace TTL2ETHTest
                 {
                     ret = ret + lineStr;
                 }    
+                reponse.Close();
 
                 return ret;
             }

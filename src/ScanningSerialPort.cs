@@ -49,7 +49,7 @@ namespace TTL2ETHTest
             return (string[])sort.ToArray(typeof(string));
         }
 
-        private string proceGetOpenSerialPortName(string spName)
+        internal string proceGetOpenSerialPortName(string spName)
         {
             if (spName != null)
             {
@@ -121,6 +121,13 @@ namespace TTL2ETHTest
                     i = filenames[j].IndexOf(':');
                     if (proceGetOpenSerialPortName(filenames[j]) == proceGetOpenSerialPortName(((ComboBox)_cmb).Text))
                     {
+                        //所选串口已经打开，不动它
+                        if (SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == proceGetOpenSerialPortName(filenames[j]))
+                        {
+                            ((ComboBox)_cmb).Text = filenames[j];
+                            find_com = true;
+                            break;
+                        }
                         SerialPortClass.Port.Close();
                         ((ComboBox)_cmb).Text = filenames[j];
 

@@ -113,7 +113,25 @@ namespace TTL2ETHTest
         }
 
         //-------------------------------------------
-        public SerialPort Port = new SerialPort();
+        public static SerialPort Port = new SerialPort();
+
+        /// <summary>
+        /// 升级的最终结果
+        /// </summary>
+        public enum Result
+        {
+            none,
+            successd,
+            failed,
+        }
+
+        public static Result rEnd = Result.none;
+
+        //收到的每一块数据都交给钩子
+        private Action<byte[]> recHook;
+
+        //收到应答
+        private AutoResetEvent answerCome = new AutoResetEvent(false);
 
         System.Threading.Thread threadReceData;//接收“接收流”的数据
 
@@ -184,6 +202,29 @@ namespace TTL2ETHTest
                     comCaclyTimer.Enabled = true;
                 }
             }
+            else if (recHook != null)
+            {
+                receData();
+            }
+        }
+
+        public void setRecHook(Action<byte[]> hook)
+        {
+            recHook = hook;
+        }
+
+        /// <summary>
+        /// 发送一帧命令，等待模块应答或超时
+        /// </summary>
+        public void sendCommendTORadio(byte[] buffer)
+        {
+            answerCome.Reset();
+            SendData(buffer);
+            //应答可能分几块到达：第一块最多等1秒，之后等到50毫秒内没有新数据
+            if (answerCome.WaitOne(1000))
+            {
+                while (answerCome.WaitOne(50)) { }
+            }
         }
         
         public bool isTest{ set; get; }
@@ -207,15 +248,21 @@ namespace TTL2ETHTest
                 // earlier keeps the older bytes; its length equals the BytesToRead count captured
                 // above.
                 ComReceData = new byte[length];
+                receStr = "";
                 for (i = 0; i < length; i++)
                 {
                     ComReceData[i] = (byte)Port.ReadByte();
-                    // receStr is reassigned on each pass, so after the loop it holds only the last
-                    // byte as two hex digits and a space, e.g. 0x0A gives "0A ".
-                    receStr  = ComReceData[i].ToString("X2");
+                    // receStr gathers the whole read, two hex digits and a space a byte, e.g. 0x0A
+                    // 0x0B gives "0A 0B ".
+                    receStr += ComReceData[i].ToString("X2");
                     receStr += " ";
                 }
 
+                if (recHook != null)
+                {
+                    recHook(ComReceData);
+                }
+                answerCome.Set();
                 OnCOMBufferReceChange(new EventArgs());
                 
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Net;
 using System.Net.Sockets;
@@ -36,6 +37,12 @@ namespace TTL2ETHTest
         /// TCP服务器接收到连接
         /// </summary>
         public event EventHandler TcpServerConnrct;
+        /// <summary>
+        /// 收到的数据，随到随发
+        /// </summary>
+        public event manageTcpCMD minetTcpCMD;
+
+        public delegate void manageTcpCMD(byte[] data);
 
         /// <summary>
         /// 接收缓冲区收到数据
@@ -168,7 +175,7 @@ namespace TTL2ETHTest
         /// </summary>
         private int currentPort = 0;
 
-        private int _currentPort
+        public int _currentPort
         {
             get { return currentPort; }
             set { this.currentPort = value; }
@@ -304,6 +311,26 @@ namespace TTL2ETHTest
         /// 目标Socket
         /// </summary>
         public Socket _targetSocket = null;
+
+        /// <summary>
+        /// 已连接模块的Socket
+        /// </summary>
+        public Socket socketClient = null;
+
+        /// <summary>
+        /// 用户关闭了连接，客户端不再重连
+        /// </summary>
+        private bool closed = false;
+
+        /// <summary>
+        /// 收到应答
+        /// </summary>
+        private AutoResetEvent answerCome = new AutoResetEvent(false);
+
+        /// <summary>
+        /// 配置命令
+        /// </summary>
+        private byte[] ttl2etCMD;
         #endregion
 
         #region  TCP/UDP初始化
@@ -350,16 +377,140 @@ namespace TTL2ETHTest
         /// <returns></returns>
         public bool tcpOpen()
         {
-            return false;
+            bool ret;
+            closed = false;
+            switch (this.tcpType)
+            {
+                case TCPType.TCPServer:
+                    ret = OpenServer();
+                    break;
+                case TCPType.TCPClient:
+                    ret = ConnServer(3);
+                    if (ret)
+                    {
+                        ReceiveData = new Thread(TcpClientReceiveDataThread);
+                        ReceiveData.IsBackground = true;
+                        ReceiveData.Start();
+                    }
+                    break;
+                case TCPType.UDP:
+                    ret = UdpOpen();
+                    break;
+                default:
+                    ret = UdpGroupOpen();
+                    break;
+            }
+            this._connState = ret;
+            return ret;
         }
 
         public bool SendData(byte[] buffer)
         {
-            return false;
+            bool ret;
+            if (this.tcpType == TCPType.TCPServer)
+            {
+                ret = TcpServerSendData(buffer);
+            }
+            else if (this.tcpType == TCPType.TCPClient)
+            {
+                ret = tcpClientSendData(buffer);
+            }
+            else
+            {
+                ret = UdpSend(buffer);
+            }
+            if (ret)
+            {
+                this._tcpSendSum += buffer.Length;
+            }
+            return ret;
         }
+
         public bool TestSendData(byte[] buffer)
         {
-            return false;
+            try
+            {
+                using (UdpClient test = new UdpClient())
+                {
+                    test.Send(buffer, buffer.Length, new IPEndPoint(IPAddress.Parse(this.testIp), this.targetPort));
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 发送一帧命令，等待模块应答或超时；没有打开的连接时抛出异常
+        /// </summary>
+        public void sendCMDTCP(byte[] buffer)
+        {
+            if (this._connState == false)
+            {
+                throw new InvalidOperationException("网络未连接");
+            }
+            answerCome.Reset();
+            SendData(buffer);
+            //应答可能分几块到达：第一块最多等1秒，之后等到50毫秒内没有新数据
+            if (answerCome.WaitOne(1000))
+            {
+                while (answerCome.WaitOne(50)) { }
+            }
+        }
+
+        /// <summary>
+        /// 生成一条模块配置命令
+        /// </summary>
+        public void TTL2ET(string item, string value)
+        {
+            ttl2etCMD = Encoding.ASCII.GetBytes("TTL2ET+" + item + "=" + value + "\r\n");
+        }
+
+        /// <summary>
+        /// 向模块发送配置命令并等待应答：0 接受，1 拒绝，2 无应答
+        /// </summary>
+        public int TTL2ET_SendByte()
+        {
+            StringBuilder answer = new StringBuilder();
+            manageTcpCMD take = (data) => { lock (answer) { answer.Append(Encoding.ASCII.GetString(data)); } };
+            this.minetTcpCMD += take;
+            try
+            {
+                socketClient.Send(ttl2etCMD);
+                for (int i = 0; i < 200 && !answer.ToString().Contains("\n"); i++)
+                {
+                    Thread.Sleep(10);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            this.minetTcpCMD -= take;
+            string ret = answer.ToString();
+            if (ret.StartsWith("OK"))
+            {
+                return 0;
+            }
+            return ret.StartsWith("ERROR") ? 1 : 2;
+        }
+
+        /// <summary>
+        /// 保存收到的数据：按顺序写入bufferRece，最后一个字节落在累计总数处，并随到随发
+        /// </summary>
+        private void StoreRece(byte[] data, int length)
+        {
+            long start = this._tcpReceiveSum - length;
+            for (int i = 0; i < length; i++)
+            {
+                this.bufferRece[(start + i) % this.bufferRece.Length] = data[i];
+            }
+            if (this.minetTcpCMD != null)
+            {
+                this.minetTcpCMD(data.Take(length).ToArray());
+            }
+            answerCome.Set();
         }
 
         #endregion
@@ -370,7 +521,20 @@ namespace TTL2ETHTest
         /// </summary>
         public bool OpenServer()
         {
-            return false;
+            try
+            {
+                _localSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                _localSocket.Bind(new IPEndPoint(IPAddress.Any, this.localProt));
+                _localSocket.Listen(50);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            Thread watch = new Thread(WatchConnecting);
+            watch.IsBackground = true;
+            watch.Start();
+            return true;
         }
 
         /// <summary>
@@ -384,8 +548,16 @@ namespace TTL2ETHTest
                 // Listen is called again on every pass, with a backlog of 50 pending connections.
                 // Accept then blocks this thread until a client connects, so this loop should run
                 // on its own thread.
-                _localSocket.Listen(50);
-                Socket socketClient = _localSocket.Accept();
+                try
+                {
+                    _localSocket.Listen(50);
+                    socketClient = _localSocket.Accept();
+                }
+                catch (Exception)
+                {
+                    //服务器已关闭
+                    return;
+                }
                 OnTcpServerConnrct(EventArgs.Empty);
                 // These fields only ever hold the most recently accepted client. Earlier clients
                 // stay reachable only through clientConnectionItems.
@@ -400,9 +572,9 @@ namespace TTL2ETHTest
                 // set before Start.
                 recv.Name = _id;
                 recv.IsBackground = true;
-                recv.Start(socketClient);
                 //保存连接到字典
                 clientConnectionItems.Add(_id, socketClient);
+                recv.Start(socketClient);
                 this._connState = true;//连接了Server
             }
         }
@@ -416,7 +588,9 @@ namespace TTL2ETHTest
             // argument, decides which socket is read.
             Socket socketServer = socketclientpara as Socket;
 
-            while (true)
+            // The loop ends when the client is taken out of the dictionary: on a dropped link or a
+            // closed server.
+            while (clientConnectionItems.ContainsKey(Thread.CurrentThread.Name))
             {
                 // A fresh buffer of the same size as bufferRece is made on each pass, so each
                 // Receive reads at most 1024 bytes with the default size.
@@ -435,24 +609,21 @@ namespace TTL2ETHTest
                                 // The running total is updated before the copy because the copy
                                 // uses it as the write position.
                                 this._tcpReceiveSum += receivelength;
-                                foreach (byte bi in ch)
-                                {
-                                    // The index is the running total modulo the buffer length. For
-                                    // example, a total of 1030 with a 1024-byte buffer gives index
-                                    // 6.
-                                    this.bufferRece[this._tcpReceiveSum % this.bufferRece.Length] = bi;
-                                }
+                                StoreRece(ch, receivelength);
                                 OnBufferReceChange(EventArgs.Empty);
+                            }
+                            else
+                            {
+                                clientConnectionItems.Remove(Thread.CurrentThread.Name);
                             }
                         }
                     }
                     catch
                     {
                         //断开连接
+                        clientConnectionItems.Remove(Thread.CurrentThread.Name);
                     }
                 }
-                // The 5 ms pause keeps the loop from spinning while the dictionary entry is not
-                // there yet, or after an exception is swallowed.
                 Thread.Sleep(5);
             }
         }
@@ -462,16 +633,52 @@ namespace TTL2ETHTest
         /// </summary>
         public bool TcpServerSendData(byte[] buffer)
         {
-            return false;
+            bool ret = false;
+            foreach (Socket client in clientConnectionItems.Values.ToArray())
+            {
+                try
+                {
+                    client.Send(buffer);
+                    ret = true;
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return ret;
         }
         #endregion
 
         #region 无限连接直到连上服务器为止
         /// <summary>
-        /// 无限连接直到连上服务器为止
+        /// 无限连接直到连上服务器为止；tries限定尝试次数，用户关闭连接时停止
         /// </summary>
-        private bool ConnServer()
+        private bool ConnServer(int tries = int.MaxValue)
         {
+            for (int i = 0; i < tries && !closed; i++)
+            {
+                if (this._targetSocket != null && this._targetSocket.Connected)
+                {
+                    return true;
+                }
+                if (i > 0)
+                {
+                    Thread.Sleep(1000);
+                }
+                try
+                {
+                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    socket.Connect(IPAddress.Parse(this.targetIp), this.targetPort);
+                    this._currentIP = ((IPEndPoint)socket.RemoteEndPoint).Address.ToString();
+                    this._currentPort = ((IPEndPoint)socket.RemoteEndPoint).Port;
+                    this._targetSocket = socket;
+                    this.socketClient = socket;
+                    return true;
+                }
+                catch (Exception)
+                {
+                }
+            }
             return false;
         }
         #endregion
@@ -508,17 +715,24 @@ namespace TTL2ETHTest
                     if (receivelength > 0)
                     {
                         this._tcpReceiveSum = this._tcpReceiveSum + receivelength;
-                        foreach (byte bi in ch)
-                        {
-                            this.bufferRece[this._tcpReceiveSum % this.bufferRece.Length] = bi;
-                        }
+                        StoreRece(ch, receivelength);
                         OnBufferReceChange(EventArgs.Empty);
+                    }
+                    else
+                    {
+                        //服务器断开
+                        throw new SocketException((int)SocketError.ConnectionReset);
                     }
                     Thread.Sleep(5);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
+                if (closed)
+                {
+                    return;
+                }
+                this._targetSocket = null;
                 ConnServer();
                 // A new receive thread takes over, and the current thread ends once the catch
                 // block finishes. Each failure therefore leaves at most one running receive thread
@@ -544,7 +758,15 @@ namespace TTL2ETHTest
         /// </summary>
         private bool tcpClientSendData(byte[] buffer)
         {
-            return false;
+            try
+            {
+                this._targetSocket.Send(buffer);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
         #endregion
 
@@ -554,7 +776,19 @@ namespace TTL2ETHTest
         /// </summary>
         public bool UdpOpen()
         {
-            return false;
+            try
+            {
+                udp = new UdpClient(new IPEndPoint(IPAddress.Any, this.localProt));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            this._connState = true;
+            ReceiveData = new Thread(UdpReceThread);
+            ReceiveData.IsBackground = true;
+            ReceiveData.Start();
+            return true;
         }
         #endregion
 
@@ -562,12 +796,28 @@ namespace TTL2ETHTest
 
         public bool UdpSend(byte[] buffer)
         {
-            return false;
+            try
+            {
+                udp.Send(buffer, buffer.Length, new IPEndPoint(IPAddress.Parse(this.targetIp), this.targetPort));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public bool UdpSendTargetIP(byte[] buffer)
         {
-            return false;
+            try
+            {
+                udp.Send(buffer, buffer.Length, new IPEndPoint(IPAddress.Parse(this._currentIP), this._currentPort));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
         #endregion
 
@@ -589,7 +839,16 @@ namespace TTL2ETHTest
                 // Receive overwrites Remote through ref with the actual sender. The target address
                 // and port only give the starting value.
                 IPEndPoint Remote = new IPEndPoint(IPAddress.Parse(this._targetIP), this._targetPort);
-                byte[] Buffer = udp.Receive(ref Remote);
+                byte[] Buffer;
+                try
+                {
+                    Buffer = udp.Receive(ref Remote);
+                }
+                catch (Exception)
+                {
+                    //UDP已关闭
+                    return;
+                }
                 // Only non-empty datagrams update the sender fields, the counter and the buffer.
                 if ((null != Buffer) && (Buffer.Length > 0))
                 {
@@ -597,10 +856,7 @@ namespace TTL2ETHTest
                     this._currentIP = Remote.Address.ToString();
                     this._currentPort = Remote.Port;
                     this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
-                    foreach (byte bi in Buffer)
-                    {
-                        this.bufferRece[this._tcpReceiveSum % this.bufferRece.Length] = bi;
-                    }
+                    StoreRece(Buffer, Buffer.Length);
                     OnBufferReceChange(EventArgs.Empty);
                 }
                 Thread.Sleep(5);
@@ -635,7 +891,16 @@ namespace TTL2ETHTest
         /// </summary>
         private void closeTcpServer()
         {
-
+            this._connState = false;
+            if (_localSocket != null)
+            {
+                _localSocket.Close();
+            }
+            foreach (Socket client in clientConnectionItems.Values.ToArray())
+            {
+                client.Close();
+            }
+            clientConnectionItems.Clear();
         }
 
         /// <summary>
@@ -643,6 +908,14 @@ namespace TTL2ETHTest
         /// </summary>
         private void closeTcpClent()
         {
+            closed = true;
+            this._connState = false;
+            Socket socket = this._targetSocket;
+            this._targetSocket = null;
+            if (socket != null)
+            {
+                socket.Close();
+            }
         }
 
         /// <summary>
@@ -651,6 +924,7 @@ namespace TTL2ETHTest
         private void UdpCLose()
         {
             // UDP is closed only when it was opened. The field keeps the closed client afterwards.
+            this._connState = false;
             if (this.udp != null)
             {
                 this.udp.Close();
@@ -664,7 +938,22 @@ namespace TTL2ETHTest
         /// </summary>
         public bool UdpGroupOpen()
         {
-            return false;
+            try
+            {
+                udp = new UdpClient();
+                udp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                udp.Client.Bind(new IPEndPoint(IPAddress.Any, this.localProt));
+                udp.JoinMulticastGroup(IPAddress.Parse(this.targetIp));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            this._connState = true;
+            ReceiveData = new Thread(UdpGroupReceThread);
+            ReceiveData.IsBackground = true;
+            ReceiveData.Start();
+            return true;
         }
         #endregion
 
@@ -679,18 +968,22 @@ namespace TTL2ETHTest
                 // Any address with port 0 accepts datagrams from every sender, and Receive
                 // replaces the value with the real source.
                 IPEndPoint Remote = new IPEndPoint(IPAddress.Any, 0);
-                byte[] Buffer = udp.Receive(ref Remote);
+                byte[] Buffer;
+                try
+                {
+                    Buffer = udp.Receive(ref Remote);
+                }
+                catch (Exception)
+                {
+                    //UDP已关闭
+                    return;
+                }
                 if ((null != Buffer) && (Buffer.Length > 0))
                 {
                     this._currentIP = Remote.Address.ToString();
                     this._currentPort = Remote.Port;
                     this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
-
-                    foreach (byte bi in Buffer)
-                    {
-                        this.bufferRece[this._tcpReceiveSum % this.bufferRece.Length] = bi;
-
-                    }
+                    StoreRece(Buffer, Buffer.Length);
                     OnBufferReceChange(EventArgs.Empty);
                 }
                 Thread.Sleep(5);

@@ -18,6 +18,8 @@ namespace TTL2ETHTest
         private SendEntityV2 sendEntity;
         private RecEntity recEntity;
         private Crc crcCheck;
+        //升级进度(百分比)交给界面
+        public Action<int> showProgress;
 
         public UpdateFirmware(SerialPortClass sp, TCPSocket tcp, byte[] data, ConnType conn)
         {
@@ -51,6 +53,8 @@ namespace TTL2ETHTest
             (recEntity as RecEntity).disprogress = new Action<int>((e) =>
             {
                 Console.Write("更新中..." + e.ToString() + "%\n");
+                if (showProgress != null)
+                    showProgress(e);
             });
 
 

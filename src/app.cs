@@ -12,6 +12,7 @@ namespace TTL2ETHTest
     {
         Com,
         Net,
+        SerialPort = Com,
     }
 
     /// <summary>
@@ -30,6 +31,32 @@ namespace TTL2ETHTest
         EHT_BELMEZA_MQTT_ALIYUN,
         EHT_BELMEZA_MQTT_BAIDU,
         EHT_BELMEZA_UDP_IGMP,
+    };
+
+    /// <summary>
+    /// An IPv4 address as four bytes, most significant first.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    struct IPAddr
+    {
+        public byte IP0;
+        public byte IP1;
+        public byte IP2;
+        public byte IP3;
+    };
+
+    /// <summary>
+    /// A MAC address as six bytes, in the order it is written.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    struct MacAddr
+    {
+        public byte MAC0;
+        public byte MAC1;
+        public byte MAC2;
+        public byte MAC3;
+        public byte MAC4;
+        public byte MAC5;
     };
 
     /// <summary>

@@ -20,10 +20,6 @@ namespace TTL2ETHTest.FactoryConfig
 
         private byte encriptionData;
 
-        /// <summary>
-        /// byteFileList is a field and is never cleared, so a second call on the same instance
-        /// reads the map on top of the old bytes.
-        /// </summary>
         List<byte> byteList = new List<byte>();
 
         List<byte> byteFileList = new List<byte>();
@@ -94,7 +90,7 @@ namespace TTL2ETHTest.FactoryConfig
             }
 
             //读取flash配置文件,表头
-
+            byteFileList.Clear();
             try
             {
                 // 创建一个 StreamReader 的实例来读取文件 
@@ -197,7 +193,8 @@ namespace TTL2ETHTest.FactoryConfig
 
         public byte crcCheckInit(byte[] data)
         {
-            byte[] buf = new byte[8];
+            byte[] buf;
+            CRC16(data, 7, out buf);
             return buf[0];
         }
 

@@ -360,5 +360,18 @@ namespace TTL2ETHTest.Properties {
                 this["_factoryConfig"] = value;
             }
         }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("gb2312")]
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        public string str_codePage {
+            get {
+                return ((string)(this["str_codePage"]));
+            }
+            set {
+                this["str_codePage"] = value;
+            }
+        }
     }
 }

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TTL2ETHTest.Tests
+{
+    public class SerialTests
+    {
+        private static SerialPortClass Open(Cable cable)
+        {
+            SerialPortClass com = new SerialPortClass { _comName = cable.ProgramEnd, _baudRate = 9600, _dataBit = 8, _parity = Parity.None, _stopBits = StopBits.One };
+            Assert.True(com.OpenSerial());
+            return com;
+        }
+
+        private static string ReadFar(FileStream far, int count)
+        {
+            // reads of at least the stream's buffer size go straight to the pty: a buffered read
+            // would be written back by the next Write
+            List<byte> got = new List<byte>();
+            byte[] b = new byte[4096];
+            while (got.Count < count)
+                got.AddRange(b.Take(far.Read(b, 0, b.Length)));
+            return Encoding.ASCII.GetString(got.ToArray());
+        }
+
+        [Fact]
+        public void OpensSendsReceivesClosesAndOpensAgainOverTheCable()
+        {
+            Cable cable = new Cable();
+            using (FileStream far = cable.FarEnd())
+            {
+                for (int round = 0; round < 2; round++)
+                {
+                    SerialPortClass com = Open(cable);
+                    try
+                    {
+                        com.isTest = true;
+                        List<byte> received = new List<byte>();
+                        com.BufferReceChange += (s, e) => { lock (received) received.AddRange(com._ComReceData); };
+
+                        Assert.True(com.SendData(Encoding.ASCII.GetBytes("to module")));
+                        Assert.Equal("to module", ReadFar(far, 9));
+
+                        far.Write(new byte[] { 0x0A, 0x0B, 0xFF }, 0, 3);
+                        far.Flush();
+                        Assert.True(Ui.Until(() => { lock (received) return received.Count == 3; }));
+                        Assert.Equal("0A 0B FF ", com.receStr);
+                    }
+                    finally
+                    {
+                        com.CloseSerial();
+                    }
+                    Assert.False(SerialPortClass.Port.IsOpen);
+                }
+            }
+        }
+
+        [Fact]
+        public void HookGetsEveryBlockAndCommandWaitsForTheAnswer()
+        {
+            Cable cable = new Cable();
+            SerialPortClass com = Open(cable);
+            List<byte> hooked = new List<byte>();
+            com.setRecHook(data => { lock (hooked) hooked.AddRange(data); });
+            try
+            {
+                using (FileStream far = cable.FarEnd())
+                {
+                    Thread module = new Thread(() =>
+                    {
+                        ReadFar(far, 3);
+                        Thread.Sleep(300);
+                        far.Write(new byte[] { 1, 2 }, 0, 2);
+                        far.Flush();
+                        Thread.Sleep(20);
+                        far.Write(new byte[] { 3 }, 0, 1);
+                        far.Flush();
+                    });
+                    module.Start();
+                    com.sendCommendTORadio(new byte[] { 0xA5, 0, 0 });
+                    lock (hooked) Assert.Equal(new byte[] { 1, 2, 3 }, hooked);
+                    module.Join();
+                }
+            }
+            finally
+            {
+                com.CloseSerial();
+            }
+        }
+
+        [Fact]
+        public void ScannerListsTheCableAndLeavesTheOpenPortAlone()
+        {
+            Cable cable = new Cable();
+            SerialPortClass com = Open(cable);
+            com.isTest = true;
+            List<byte> received = new List<byte>();
+            com.BufferReceChange += (s, e) => { lock (received) received.AddRange(com._ComReceData); };
+            Form form = new Form();
+            ComboBox cmb = new ComboBox();
+            form.Controls.Add(cmb);
+            form.Show();
+            ScanningSerialPort scanner = new ScanningSerialPort(form, cmb);
+            cmb.Text = "A: " + cable.ProgramEnd + " - Serial Port (" + cable.ProgramEnd + ")";
+            scanner.monitorSerialPortChange();
+            try
+            {
+                Assert.True(Ui.Until(() => cmb.Items.Count > 0));
+                string[] items = cmb.Items.Cast<string>().ToArray();
+                Assert.Contains(items, i => i.EndsWith("Serial Port (" + cable.ProgramEnd + ")"));
+                Assert.DoesNotContain(items, i => i.Contains("/dev/ttyS"));
+
+                // bytes that come between two scans still arrive
+                using (FileStream far = cable.FarEnd())
+                {
+                    for (int i = 0; i < 8; i++)
+                    {
+                        far.WriteByte((byte)i);
+                        far.Flush();
+                        Thread.Sleep(500);
+                    }
+                }
+                Assert.True(Ui.Until(() => { lock (received) return received.Count == 8; }), "received " + received.Count);
+                Assert.True(SerialPortClass.Port.IsOpen);
+            }
+            finally
+            {
+                ((Thread)scanner.MonitorCom).Abort();
+                com.CloseSerial();
+                form.Close();
+            }
+        }
+    }
+}
