@@ -42,13 +42,13 @@ namespace TTL2ETHTest
     }
 
     /// <summary>
-    /// One entry of the address mode combo box; shows the text it is built with.
+    /// One entry of a settings combo box; shows the text it is built with.
     /// </summary>
-    public class IPAddreType
+    public class ComboText
     {
         private string text;
 
-        public IPAddreType(string text)
+        public ComboText(string text)
         {
             this.text = text;
         }
@@ -59,21 +59,17 @@ namespace TTL2ETHTest
         }
     }
 
-    /// <summary>
-    /// One entry of the baud rate combo box; shows the text it is built with.
-    /// </summary>
-    public class CmbBaudrate
+    public class IPAddreType : ComboText
     {
-        private string text;
-
-        public CmbBaudrate(string text)
+        public IPAddreType(string text) : base(text)
         {
-            this.text = text;
         }
+    }
 
-        public override string ToString()
+    public class CmbBaudrate : ComboText
+    {
+        public CmbBaudrate(string text) : base(text)
         {
-            return text;
         }
     }
 }

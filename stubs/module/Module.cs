@@ -159,7 +159,9 @@ namespace TTL2ETHModule
                 }
                 else if (text.StartsWith("TTL2ET+") && text.EndsWith("\r\n"))
                 {
-                    Send(side, Encoding.ASCII.GetBytes(Setting(text.Substring(7, text.Length - 9)) ? "OK\r\n" : "ERROR\r\n"));
+                    string answer = Setting(text.Substring(7, text.Length - 9)) ? "OK\r\n" : "ERROR\r\n";
+                    Console.Write(text.Substring(0, text.Length - 2) + ": " + answer);
+                    Send(side, Encoding.ASCII.GetBytes(answer));
                 }
                 else
                 {
@@ -272,6 +274,7 @@ namespace TTL2ETHModule
                     if (written)
                     {
                         Image = image;
+                        Console.WriteLine("image written: " + image.Length + " bytes, CRC-32 " + CRC.StdCRC(image, image.Length).ToString("X8"));
                     }
                     Answer(side, 8, (byte)(written ? 0 : 3), 100);
                     info = null;
