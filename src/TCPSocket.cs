@@ -479,8 +479,14 @@ namespace TTL2ETHTest
             try
             {
                 socketClient.Send(ttl2etCMD);
-                for (int i = 0; i < 200 && !answer.ToString().Contains("\n"); i++)
+                //最多等2秒，直到收到一行应答
+                for (int i = 0; i < 200; i++)
                 {
+                    lock (answer)
+                    {
+                        if (answer.ToString().Contains("\n"))
+                            break;
+                    }
                     Thread.Sleep(10);
                 }
             }

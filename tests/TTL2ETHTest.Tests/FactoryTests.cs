@@ -73,6 +73,10 @@ namespace TTL2ETHTest.Tests
             List<string> messages = new List<string>();
             string path = Generate(texts["txb_MACAddr"], messages);
             Assert.Equal(new[] { "保存文件成功" }, messages);
+            // the record as written: no header byte, version word F1 01, Mark (0x80) or NET_cfg (0x02)
+            byte[] record = new DES().decry_3DES(File.ReadAllBytes(path));
+            Assert.Equal(new byte[] { 0x01, 0x26, 0xF1, 0x01 }, record.Take(4));
+            Assert.Equal(0x82, record[10]);
 
             messages.Clear();
             FactoryConfigFile form = Load(path, messages);

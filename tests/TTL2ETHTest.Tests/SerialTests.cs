@@ -117,17 +117,16 @@ namespace TTL2ETHTest.Tests
                 Assert.Contains(items, i => i.EndsWith("Serial Port (" + cable.ProgramEnd + ")"));
                 Assert.DoesNotContain(items, i => i.Contains("/dev/ttyS"));
 
-                // bytes that come between two scans still arrive
+                // a scan round (3 s) leaves the open port as it is: the same stream, still receiving
+                Stream stream = SerialPortClass.Port.BaseStream;
+                Ui.Until(() => false, 3500);
+                Assert.Same(stream, SerialPortClass.Port.BaseStream);
                 using (FileStream far = cable.FarEnd())
                 {
-                    for (int i = 0; i < 8; i++)
-                    {
-                        far.WriteByte((byte)i);
-                        far.Flush();
-                        Thread.Sleep(500);
-                    }
+                    far.WriteByte(7);
+                    far.Flush();
                 }
-                Assert.True(Ui.Until(() => { lock (received) return received.Count == 8; }), "received " + received.Count);
+                Assert.True(Ui.Until(() => { lock (received) return received.Count == 1; }));
                 Assert.True(SerialPortClass.Port.IsOpen);
             }
             finally
