@@ -90,6 +90,20 @@ namespace TTL2ETHTest
             return devices;
         }
 
+        //列表控件只在窗体的界面线程上改动：在扫描线程上改动，X11下会与界面线程的绘制冲突而崩溃
+        private void onFormThread(Action change)
+        {
+            Control form = _form as Control;
+            if (form != null && form.IsHandleCreated)
+            {
+                form.Invoke(change);
+            }
+            else
+            {
+                change();
+            }
+        }
+
         public void searchAvailableSerialPort()
         {
             currentSerialPortNumber = SerialPortClass.Port.PortName[3];
@@ -102,7 +116,7 @@ namespace TTL2ETHTest
                 // 没有任何串口设备时，禁用控件
                 if ((filenames == null) || (filenames.Length <= 0))
                 {
-                    ((ComboBox)_cmb).Items.Clear();
+                    onFormThread(() => ((ComboBox)_cmb).Items.Clear());
                     while (((ComboBox)_cmb).Items.Count <= 0)
                     {
                         Thread.Sleep(100);
@@ -112,8 +126,11 @@ namespace TTL2ETHTest
                 }
 
                 // 扫描到串口设备时，更新列表控件
-                ((ComboBox)_cmb).Items.Clear();
-                ((ComboBox)_cmb).Items.AddRange(filenames);
+                onFormThread(() =>
+                {
+                    ((ComboBox)_cmb).Items.Clear();
+                    ((ComboBox)_cmb).Items.AddRange(filenames);
+                });
 
                 bool find_com = false;
                 for (int j = 0; j < filenames.Length; j++)
@@ -124,12 +141,12 @@ namespace TTL2ETHTest
                         //所选串口已经打开，不动它
                         if (SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == proceGetOpenSerialPortName(filenames[j]))
                         {
-                            ((ComboBox)_cmb).Text = filenames[j];
+                            onFormThread(() => ((ComboBox)_cmb).Text = filenames[j]);
                             find_com = true;
                             break;
                         }
                         SerialPortClass.Port.Close();
-                        ((ComboBox)_cmb).Text = filenames[j];
+                        onFormThread(() => ((ComboBox)_cmb).Text = filenames[j]);
 
                         try
                         {
@@ -149,7 +166,7 @@ namespace TTL2ETHTest
                 }
                 if (find_com == false)
                 {
-                    ((ComboBox)_cmb).Text = filenames[0];
+                    onFormThread(() => ((ComboBox)_cmb).Text = filenames[0]);
 
                     i = filenames[0].IndexOf(':');
 

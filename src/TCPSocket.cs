@@ -503,11 +503,11 @@ namespace TTL2ETHTest
         }
 
         /// <summary>
-        /// 保存收到的数据：按顺序写入bufferRece，最后一个字节落在累计总数处，并随到随发
+        /// 保存收到的数据：从累计总数处起按顺序写入bufferRece，并随到随发；调用者随后累加总数
         /// </summary>
         private void StoreRece(byte[] data, int length)
         {
-            long start = this._tcpReceiveSum - length;
+            long start = this._tcpReceiveSum;
             for (int i = 0; i < length; i++)
             {
                 this.bufferRece[(start + i) % this.bufferRece.Length] = data[i];
@@ -612,10 +612,10 @@ namespace TTL2ETHTest
                             var receivelength = socketServer.Receive(ch);
                             if (receivelength > 0)
                             {
-                                // The running total is updated before the copy because the copy
-                                // uses it as the write position.
-                                this._tcpReceiveSum += receivelength;
+                                // The running total is updated after the copy, so whoever sees
+                                // the new total finds the bytes in the buffer.
                                 StoreRece(ch, receivelength);
+                                this._tcpReceiveSum += receivelength;
                                 OnBufferReceChange(EventArgs.Empty);
                             }
                             else
@@ -720,8 +720,8 @@ namespace TTL2ETHTest
                     int receivelength = this._targetSocket.Receive(ch);
                     if (receivelength > 0)
                     {
-                        this._tcpReceiveSum = this._tcpReceiveSum + receivelength;
                         StoreRece(ch, receivelength);
+                        this._tcpReceiveSum = this._tcpReceiveSum + receivelength;
                         OnBufferReceChange(EventArgs.Empty);
                     }
                     else
@@ -861,8 +861,8 @@ namespace TTL2ETHTest
                     // The sender of the last datagram becomes the current address and port.
                     this._currentIP = Remote.Address.ToString();
                     this._currentPort = Remote.Port;
-                    this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
                     StoreRece(Buffer, Buffer.Length);
+                    this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
                     OnBufferReceChange(EventArgs.Empty);
                 }
                 Thread.Sleep(5);
@@ -988,8 +988,8 @@ namespace TTL2ETHTest
                 {
                     this._currentIP = Remote.Address.ToString();
                     this._currentPort = Remote.Port;
-                    this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
                     StoreRece(Buffer, Buffer.Length);
+                    this._tcpReceiveSum = this._tcpReceiveSum + Buffer.Length;
                     OnBufferReceChange(EventArgs.Empty);
                 }
                 Thread.Sleep(5);

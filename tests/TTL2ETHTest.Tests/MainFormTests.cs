@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TTL2ETHTest.Tests
 {
-    public class MainFormTests
+    public class MainFormTests : IDisposable
     {
         private readonly Cable cable = new Cable();
         private readonly Module module = new Module();
@@ -19,7 +19,15 @@ namespace TTL2ETHTest.Tests
         {
             module.OpenSerial(cable.ModuleEnd);
             module.Listen(port);
+            // chosen before the scanner's first round: the scanner thread writes the box unsynchronised
+            Get<ComboBox>("cmb_Port").Text = "Serial Port (" + cable.ProgramEnd + ")";
             form.Show();
+        }
+
+        public void Dispose()
+        {
+            // a failed test leaves no scanner behind to take the shared port from the next
+            if (!form.IsDisposed) form.Close();
         }
 
         private T Get<T>(string name) { return Ui.Get<T>(form, name); }
@@ -27,8 +35,10 @@ namespace TTL2ETHTest.Tests
         private void OpenSerial()
         {
             ComboBox ports = Get<ComboBox>("cmb_Port");
-            Assert.True(Ui.Until(() => ports.Items.Cast<string>().Any(i => i.Contains(cable.ProgramEnd))));
-            ports.Text = ports.Items.Cast<string>().First(i => i.Contains(cable.ProgramEnd));
+            // the scanner's round lists the ports and opens the one chosen in the box
+            Assert.True(Ui.Until(() => SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == cable.ProgramEnd));
+            Assert.Contains(ports.Items.Cast<string>(), i => i.Contains(cable.ProgramEnd));
+            Assert.Contains(cable.ProgramEnd, ports.Text);
             Get<ComboBox>("cmb_Baudrate").SelectedIndex = 3;
             Ui.Click(form, "btn_SerialOpen");
             Assert.Equal("关闭串口", Get<Button>("btn_SerialOpen").Text);

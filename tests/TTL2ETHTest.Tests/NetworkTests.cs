@@ -114,6 +114,8 @@ namespace TTL2ETHTest.Tests
                 Assert.True(tcp.SendData(Bytes("to group")));
                 IPEndPoint from = null;
                 Assert.Equal("to group", Encoding.ASCII.GetString(peer.Receive(ref from)));
+                // the group loops the member's own datagram back to it
+                Assert.True(Ui.Until(() => tcp._tcpReceiveSum == 8));
                 string got = Received(tcp, () => peer.Send(Bytes("from member"), 11, new IPEndPoint(group, port)));
                 Assert.Contains("from member", got);
                 Assert.Equal("from member", Encoding.ASCII.GetString(peer.Receive(ref from)));
