@@ -19,7 +19,7 @@ namespace TTL2ETHTest.Tests
         {
             module.OpenSerial(cable.ModuleEnd);
             module.Listen(port);
-            // chosen before the scanner's first round: the scanner thread writes the box unsynchronised
+            // chosen before the scanner's first round, which then opens it rather than the first port listed
             Get<ComboBox>("cmb_Port").Text = "Serial Port (" + cable.ProgramEnd + ")";
             form.Show();
         }
