@@ -46,6 +46,10 @@ namespace TTL2ETHTest
             {
                 // closed while asking
             }
+            catch (System.IO.IOException)
+            {
+                // the device went away; the port scanner drops it from the list
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -137,6 +138,36 @@ namespace TTL2ETHTest.Tests
     }
 
     /// <summary>
+    /// Runs a test's steps in a process of their own, this assembly (not its shadow copy) started
+    /// by mono, where an unhandled exception on any thread ends the process as it ends the
+    /// program; the test host (legacyUnhandledExceptionPolicy) would let that thread die unseen.
+    /// Cables made there are the only ones left up.
+    /// </summary>
+    static class Alone
+    {
+        private static void Main(string[] args)
+        {
+            typeof(Alone).Assembly.GetType(args[0]).GetMethod(args[1], BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        }
+
+        public static void Run(Action steps)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}",
+                new Uri(typeof(Alone).Assembly.CodeBase).LocalPath, steps.Method.DeclaringType.FullName, steps.Method.Name))
+            {
+                UseShellExecute = false, RedirectStandardError = true
+            };
+            using (Process child = Process.Start(info))
+            {
+                Task<string> errors = child.StandardError.ReadToEndAsync();
+                if (!child.WaitForExit(60000))
+                    child.Kill();
+                Assert.True(child.HasExited && child.ExitCode == 0, errors.Result);
+            }
+        }
+    }
+
+    /// <summary>
     /// Virtual serial cables of stubs/vcable, a new one for each test that asks, so that no
     /// reader left from another test takes its bytes: the program's end at /dev/ttyUSB7n, the
     /// module's end at /tmp/ttl2eth-test-ttyn.
@@ -146,6 +177,7 @@ namespace TTL2ETHTest.Tests
         private static int count;
         public readonly string ProgramEnd;
         public readonly string ModuleEnd;
+        private readonly Process socat;
 
         public Cable()
         {
@@ -163,9 +195,16 @@ namespace TTL2ETHTest.Tests
             };
             info.EnvironmentVariables["PROGRAM_TTY"] = ProgramEnd;
             info.EnvironmentVariables["MODULE_TTY"] = ModuleEnd;
-            Process.Start(info);
+            socat = Process.Start(info);
             Assert.True(Ui.Until(() => File.Exists(ProgramEnd) && File.Exists(ModuleEnd)), "cable up");
             Thread.Sleep(500); // socat makes the ends raw, without echo, after it links them
+        }
+
+        /// <summary>Stops the cable as Ctrl+C does: socat removes both ends and their devices go.</summary>
+        public void Unplug()
+        {
+            Process.Start("kill", "-INT " + socat.Id).WaitForExit();
+            socat.WaitForExit();
         }
 
         public FileStream FarEnd()

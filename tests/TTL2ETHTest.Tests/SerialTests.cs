@@ -19,6 +19,19 @@ namespace TTL2ETHTest.Tests
             return com;
         }
 
+        /// <summary>A window with the port list, the given entry chosen, and its scanner started.</summary>
+        private static ScanningSerialPort StartScanner(string chosen, out Form form, out ComboBox cmb)
+        {
+            form = new Form();
+            cmb = new ComboBox();
+            form.Controls.Add(cmb);
+            form.Show();
+            ScanningSerialPort scanner = new ScanningSerialPort(form, cmb);
+            cmb.Text = chosen;
+            scanner.monitorSerialPortChange();
+            return scanner;
+        }
+
         private static string ReadFar(FileStream far, int count)
         {
             // reads of at least the stream's buffer size go straight to the pty: a buffered read
@@ -103,13 +116,9 @@ namespace TTL2ETHTest.Tests
             com.isTest = true;
             List<byte> received = new List<byte>();
             com.BufferReceChange += (s, e) => { lock (received) received.AddRange(com._ComReceData); };
-            Form form = new Form();
-            ComboBox cmb = new ComboBox();
-            form.Controls.Add(cmb);
-            form.Show();
-            ScanningSerialPort scanner = new ScanningSerialPort(form, cmb);
-            cmb.Text = "A: " + cable.ProgramEnd + " - Serial Port (" + cable.ProgramEnd + ")";
-            scanner.monitorSerialPortChange();
+            Form form;
+            ComboBox cmb;
+            ScanningSerialPort scanner = StartScanner("A: " + cable.ProgramEnd + " - Serial Port (" + cable.ProgramEnd + ")", out form, out cmb);
             try
             {
                 Assert.True(Ui.Until(() => cmb.Items.Count > 0));
@@ -128,6 +137,40 @@ namespace TTL2ETHTest.Tests
                 }
                 Assert.True(Ui.Until(() => { lock (received) return received.Count == 1; }));
                 Assert.True(SerialPortClass.Port.IsOpen);
+            }
+            finally
+            {
+                ((Thread)scanner.MonitorCom).Abort();
+                com.CloseSerial();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ScannerFallsBackToTheFirstPortWhenTheOpenPortGoesAway()
+        {
+            Alone.Run(UnplugTheOpenPort);
+        }
+
+        private static void UnplugTheOpenPort()
+        {
+            Cable first = new Cable();
+            Cable second = new Cable();
+            SerialPortClass com = Open(second);
+            Form form;
+            ComboBox cmb;
+            ScanningSerialPort scanner = StartScanner("B: " + second.ProgramEnd + " - Serial Port (" + second.ProgramEnd + ")", out form, out cmb);
+            try
+            {
+                Func<string, bool> listed = port => cmb.Items.Cast<string>().Any(i => i.Contains(port));
+                Assert.True(Ui.Until(() => listed(second.ProgramEnd)));
+                second.Unplug();
+
+                // within a scan round (3 s) the gone port leaves the list, and the first one listed is chosen and opened
+                Assert.True(Ui.Until(() => !listed(second.ProgramEnd), 5000));
+                Assert.True(listed(first.ProgramEnd));
+                Assert.True(Ui.Until(() => cmb.Text == (string)cmb.Items[0] && SerialPortClass.Port.IsOpen
+                    && SerialPortClass.Port.PortName == scanner.proceGetOpenSerialPortName(cmb.Text)));
             }
             finally
             {
