@@ -141,7 +141,7 @@ namespace TTL2ETHTest.Tests
     /// Runs a test's steps in a process of their own, this assembly (not its shadow copy) started
     /// by mono, where an unhandled exception on any thread ends the process as it ends the
     /// program; the test host (legacyUnhandledExceptionPolicy) would let that thread die unseen.
-    /// Cables made there are the only ones left up.
+    /// The first Cable made there stops the test host's cables, as the first of any process does.
     /// </summary>
     static class Alone
     {
