@@ -91,12 +91,13 @@ namespace TTL2ETHTest
         }
 
         //列表控件只在窗体的界面线程上改动：在扫描线程上改动，X11下会与界面线程的绘制冲突而崩溃
+        //用BeginInvoke交给界面线程再等它做完：窗体刚打开时Mono的Invoke会在调用者线程上直接执行
         private void onFormThread(Action change)
         {
             Control form = _form as Control;
             if (form != null && form.IsHandleCreated)
             {
-                form.Invoke(change);
+                form.EndInvoke(form.BeginInvoke(change));
             }
             else
             {
