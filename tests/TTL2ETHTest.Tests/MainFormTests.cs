@@ -77,12 +77,13 @@ namespace TTL2ETHTest.Tests
             {
                 OpenSerial();
                 OpenNetwork();
-                Get<TextBox>("txb_SerialSend").Text = "serial to network " + round;
-                Ui.Click(form, "btn_SerialSend");
-                Assert.True(Ui.Until(() => received.Text.Contains("[网络] serial to network " + round)), received.Text);
+                // network side first: once the module has passed it on, it holds the new connection and serial text has somewhere to go
                 Get<TextBox>("txb_NetSend").Text = "network to serial " + round;
                 Ui.Click(form, "btn_NetSend");
                 Assert.True(Ui.Until(() => received.Text.Contains("[串口] network to serial " + round)), received.Text);
+                Get<TextBox>("txb_SerialSend").Text = "serial to network " + round;
+                Ui.Click(form, "btn_SerialSend");
+                Assert.True(Ui.Until(() => received.Text.Contains("[网络] serial to network " + round)), received.Text);
 
                 // the poller's labels follow
                 Assert.True(Ui.Until(() => form.lab_Atkadr.Text == "127.0.0.1:" + port), form.lab_Atkadr.Text);
