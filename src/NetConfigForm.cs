@@ -39,7 +39,7 @@ namespace TTL2ETHTest
                 e.Handled = false;
                 return;
             }
-            else if (keyCode == 8)
+            else if (keyCode == 8 || keyCode == 27)
             {
                 e.Handled = false;
                 return;

@@ -108,7 +108,8 @@ namespace TTL2ETHTest
                 request.Proxy = null;
                 using (var response = (HttpWebResponse)request.GetResponse())
                 {
-                    length = (uint)response.ContentLength;
+                    //服务器没有给出长度(-1)时按0返回
+                    length = (uint)Math.Max(response.ContentLength, 0);
                     Console.Write("Content Length:" + length.ToString() + "\n");
                 }
             }
@@ -123,6 +124,11 @@ namespace TTL2ETHTest
         public static byte[] GetUrlFileToBytes(string Url)
         {
            UInt32 length = GetUrlFileContentLength(Url);
+           //长度未知或HEAD请求失败：下载失败
+           if (length == 0)
+           {
+               return null;
+           }
 
            byte[] bRead = new byte[length];
 
@@ -133,6 +139,7 @@ namespace TTL2ETHTest
           HttpWebResponse myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
           // 创建流对象。
           Stream streamResponse = myHttpWebResponse.GetResponseStream();
+          try
           {
               int Length = 128;
 
@@ -157,8 +164,11 @@ namespace TTL2ETHTest
 
               }
 
-            myHttpWebResponse.Close();
             return bRead;
+          }
+          finally
+          {
+            myHttpWebResponse.Close();
           }
         }
 

@@ -118,12 +118,9 @@ namespace TTL2ETHTest
                 if ((filenames == null) || (filenames.Length <= 0))
                 {
                     onFormThread(() => ((ComboBox)_cmb).Items.Clear());
-                    while (((ComboBox)_cmb).Items.Count <= 0)
-                    {
-                        Thread.Sleep(100);
-                        Application.DoEvents();
-                    }
-                    return;
+                    //等下一轮扫描
+                    Thread.Sleep(3000);
+                    continue;
                 }
 
                 // 扫描到串口设备时，更新列表控件
@@ -160,8 +157,10 @@ namespace TTL2ETHTest
                         }
                         catch (Exception)
                         {
+                            //打不开(如被占用)：保留所选串口，下一轮再试
                             SerialPortClass.Port.Close();
-                            throw;
+                            find_com = true;
+                            break;
                         }
                     }
                 }
@@ -173,9 +172,17 @@ namespace TTL2ETHTest
 
                     SerialPortClass.Port.Close();
 
-                    SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[0]);
+                    try
+                    {
+                        SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[0]);
 
-                    SerialPortClass.Port.Open();
+                        SerialPortClass.Port.Open();
+                    }
+                    catch (Exception)
+                    {
+                        //打不开(如被占用)：下一轮再试
+                        SerialPortClass.Port.Close();
+                    }
 
                     currentSerialPortNumber = ((int)((ComboBox)_cmb).Text[i - 1]) - (int)'A';
                 }

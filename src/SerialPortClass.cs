@@ -152,7 +152,7 @@ namespace TTL2ETHTest
                     Port.StopBits = stopBits;
                     Port.DataBits = dataBit;
 
-                    Port.NewLine = "/r/n";
+                    Port.NewLine = "\r\n";
                     Port.RtsEnable = true;
                     //接收数据的委托函数
                     Port.DataReceived += new SerialDataReceivedEventHandler(SerialPortReceive);
@@ -168,6 +168,8 @@ namespace TTL2ETHTest
                 }
                 catch (Exception)
                 {
+                    //打开失败：撤销上面的委托，再次打开时不重复
+                    Port.DataReceived -= new SerialDataReceivedEventHandler(SerialPortReceive);
                     connState = false;
                     OnCOMConnStateChange(new EventArgs());
                     

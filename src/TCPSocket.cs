@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
 using System.Net;
@@ -298,9 +299,9 @@ namespace TTL2ETHTest
 
         #region 字典对象和socket对象
         /// <summary>
-        /// 客户连接项
+        /// 客户连接项：监听线程和各接收线程同时使用
         /// </summary>
-        private Dictionary<string, Socket> clientConnectionItems = new Dictionary<string, Socket>();
+        private ConcurrentDictionary<string, Socket> clientConnectionItems = new ConcurrentDictionary<string, Socket>();
 
         /// <summary>
         /// //本地Socket
@@ -571,15 +572,14 @@ namespace TTL2ETHTest
                 this._currentPort = ((IPEndPoint)socketClient.RemoteEndPoint).Port;
                 Thread recv = new Thread(Recv);
                 // The key is "address:port" of the remote end, so two connections from the same
-                // host still get different keys. Dictionary.Add throws if a key is already
-                // present.
+                // host still get different keys.
                 string _id = ((IPEndPoint)socketClient.RemoteEndPoint).Address.ToString() + ":" + ((IPEndPoint)socketClient.RemoteEndPoint).Port;
                 // The thread name is the lookup key that Recv uses to find its socket. It must be
                 // set before Start.
                 recv.Name = _id;
                 recv.IsBackground = true;
                 //保存连接到字典
-                clientConnectionItems.Add(_id, socketClient);
+                clientConnectionItems[_id] = socketClient;
                 recv.Start(socketClient);
                 this._connState = true;//连接了Server
             }
@@ -614,24 +614,30 @@ namespace TTL2ETHTest
                             {
                                 // The running total is updated after the copy, so whoever sees
                                 // the new total finds the bytes in the buffer.
-                                StoreRece(ch, receivelength);
-                                this._tcpReceiveSum += receivelength;
+                                //各客户端的接收线程共用缓冲区和总数
+                                lock (this.bufferRece)
+                                {
+                                    StoreRece(ch, receivelength);
+                                    this._tcpReceiveSum += receivelength;
+                                }
                                 OnBufferReceChange(EventArgs.Empty);
                             }
                             else
                             {
-                                clientConnectionItems.Remove(Thread.CurrentThread.Name);
+                                clientConnectionItems.TryRemove(Thread.CurrentThread.Name, out socketServer);
                             }
                         }
                     }
                     catch
                     {
                         //断开连接
-                        clientConnectionItems.Remove(Thread.CurrentThread.Name);
+                        clientConnectionItems.TryRemove(Thread.CurrentThread.Name, out socketServer);
                     }
                 }
                 Thread.Sleep(5);
             }
+            //连接已断开或服务器已关闭：释放这个连接
+            (socketclientpara as Socket).Close();
         }
 
         /// <summary>
@@ -739,7 +745,10 @@ namespace TTL2ETHTest
                     return;
                 }
                 this._targetSocket = null;
-                ConnServer();
+                // The connection state is set from the result of ConnServer, which returns once
+                // reconnected or closed by the user. Because the setter only raises
+                // ConnStateChange when the value changes, a repeated false raises nothing.
+                this._connState = ConnServer();
                 // A new receive thread takes over, and the current thread ends once the catch
                 // block finishes. Each failure therefore leaves at most one running receive thread
                 // from this chain.
@@ -747,10 +756,6 @@ namespace TTL2ETHTest
                 ReceiveData.IsBackground = true;    //当你将线程IsBackgroud = false ,这样的话退出程序， 有可能线程还在后台运行，退不出去。
                 ReceiveData.Start();
 
-                // The connection state is set from the result of ConnServer. Because the setter
-                // only raises ConnStateChange when the value changes, a repeated false raises
-                // nothing.
-                this._connState = ConnServer();
                 // The reconnect and state events fire every time, whatever ConnServer returned.
                 OnTcpClientReconnect(EventArgs.Empty);
                 OnTcpStateChange(EventArgs.Empty);

@@ -60,6 +60,8 @@ namespace TTL2ETHTest
 
             (recEntity as RecEntity).resetMyStateParamter = new Action(() =>
             {
+                //下一帧等模块的新应答
+                (recEntity as RecEntity).progress = RecEntity.Progress.wait;
                 (recEntity as RecEntity).P4reSend = 0;
                 (recEntity as RecEntity).P4TimeOut = 0;
 
@@ -134,6 +136,7 @@ namespace TTL2ETHTest
                         }
                         catch (Exception)
                         {
+                            MessageBox.Show("升级失败");
                             return;
                         }
                     }
@@ -174,7 +177,8 @@ namespace TTL2ETHTest
                         }
                         catch (Exception)
                         {
-                            break;
+                            MessageBox.Show("升级失败");
+                            return;
                         }
                     }
                     if ((recEntity as RecEntity).P5reSend > 5 || (recEntity as RecEntity).progress == RecEntity.Progress.error)
@@ -236,7 +240,8 @@ namespace TTL2ETHTest
                     }
                     catch (Exception)
                     {
-                        break;
+                        MessageBox.Show("升级失败");
+                        return;
                     }
                 }
 

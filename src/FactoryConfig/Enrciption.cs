@@ -106,17 +106,21 @@ namespace TTL2ETHTest.FactoryConfig
                         byteFileList.Add(Convert.ToByte(line, 16));
                     }
 
+                    //不足64字节的分区头，不写输出文件
+                    if (byteFileList.Count < 0x40)
+                    {
+                        throw new InvalidDataException("Flash映射文件不足64字节");
+                    }
 
-                    // The second argument true appends, so repeated runs add to the chosen file
-                    // rather than replace it.
-                    using (StreamWriter sw = new StreamWriter(openFileConfigDialog.FileName, true, new System.Text.UTF8Encoding()))
+                    // The second argument false replaces the chosen file, so each run leaves only
+                    // its own output there.
+                    using (StreamWriter sw = new StreamWriter(openFileConfigDialog.FileName, false, new System.Text.UTF8Encoding()))
                     {
                         byte[] buffer = new byte[8];
                         int indexLenght = 0;
                         // Frames cover only whole 4-byte groups after the 64-byte header; e.g. 141
                         // input bytes give (141-64)/4 = 19 frames, and the last byte is never
-                        // written. Fewer than 64 bytes gives a zero or negative count, so no
-                        // frames.
+                        // written.
                         int encriptionLenght = (byteFileList.Count - 0x40) / 4;
                         int j = 0;
 
@@ -186,7 +190,7 @@ namespace TTL2ETHTest.FactoryConfig
             catch (Exception e)
             {
                 // 向用户显示出错消息 
-                Console.WriteLine(e.Message);
+                MessageBox.Show(e.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
         }

@@ -136,7 +136,7 @@ namespace TTL2ETHTest.Tests
             byte[] map = Enumerable.Range(0, 64 + 4 * 3 + 1).Select(i => (byte)(i * 5 + 1)).ToArray();
             File.WriteAllLines("C:/belmeza_tools/flashMap/map_default.bin", map.Select(b => b.ToString("X2")));
             string output = Ui.TempFile(".bin");
-            File.WriteAllText(output, "");
+            File.WriteAllText(output, "earlier text\r\n");
 
             StringBuilder expected = new StringBuilder();
             for (int j = 0; j < 64; j++)
@@ -155,13 +155,22 @@ namespace TTL2ETHTest.Tests
             expected.Append("0xFE, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, ");
 
             FactoryConfigFile form = Open();
+            // each run replaces what the chosen file held
             for (int run = 0; run < 2; run++)
             {
-                File.WriteAllText(output, "");
                 using (new Dialogs(output))
                     Ui.Click(form, "btn_Encrypt");
                 Assert.Equal(expected.ToString(), File.ReadAllText(output));
             }
+
+            // a map shorter than its 64-byte header is told to the user and leaves the file as it was
+            File.WriteAllLines("C:/belmeza_tools/flashMap/map_default.bin", map.Take(10).Select(b => b.ToString("X2")));
+            using (Dialogs dialogs = new Dialogs(output))
+            {
+                Ui.Click(form, "btn_Encrypt");
+                Assert.Equal(new[] { "Flash映射文件不足64字节" }, dialogs.Messages);
+            }
+            Assert.Equal(expected.ToString(), File.ReadAllText(output));
             form.Close();
         }
     }

@@ -43,6 +43,12 @@ namespace TTL2ETHTest.Tests
                 Assert.True(tcp.SendData(Bytes("to peer")));
                 Assert.Equal("to peer", Read(peer.Client));
                 Assert.Equal(7, tcp._tcpSendSum);
+                // a client that stops sending is let go: the server closes its end of that link
+                TcpClient done = new TcpClient("127.0.0.1", port);
+                done.Client.ReceiveTimeout = 5000;
+                done.Client.Shutdown(SocketShutdown.Send);
+                Assert.Equal(0, done.Client.Receive(new byte[10]));
+                done.Close();
                 tcp.tcpClose();
                 Assert.Equal(0, peer.Client.Receive(new byte[10]));
                 peer.Close();

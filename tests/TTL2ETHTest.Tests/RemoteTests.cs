@@ -44,13 +44,16 @@ namespace TTL2ETHTest.Tests
                     HttpListenerContext c;
                     try { c = server.GetContext(); } catch (Exception) { return; }
                     string name = c.Request.Url.AbsolutePath;
-                    byte[] body = name == "/fw.belmeza" ? image : name == "/bad.belmeza" ? changed
+                    byte[] body = name == "/fw.belmeza" || name == "/chunked.belmeza" ? image : name == "/bad.belmeza" ? changed
                                 : name == "/list.txt" ? Encoding.ASCII.GetBytes("one\ntwo\nthree\n") : null;
                     if (body == null)
                         c.Response.StatusCode = 404;
                     else
                     {
-                        c.Response.ContentLength64 = body.Length;
+                        if (name == "/chunked.belmeza")
+                            c.Response.SendChunked = true; // no Content-Length
+                        else
+                            c.Response.ContentLength64 = body.Length;
                         if (c.Request.HttpMethod != "HEAD")
                             c.Response.OutputStream.Write(body, 0, body.Length);
                     }
@@ -64,8 +67,12 @@ namespace TTL2ETHTest.Tests
             Assert.Equal(fileTop, top);
             Assert.Equal(fileData, data);
             Assert.False(RemoteFileAPI.GetBELMEZAData(url + "bad.belmeza", out top, out data));
+            // a length the server doesn't give is a failed download
+            Assert.False(RemoteFileAPI.GetBELMEZAData(url + "chunked.belmeza", out top, out data));
 
-            Assert.Equal("OK", RemoteFileAPI.GetWebStatusCode(url + "list.txt", 5000));
+            // more checks than the connection limit: each one lets its connection go
+            for (int i = 0; i < 3; i++)
+                Assert.Equal("OK", RemoteFileAPI.GetWebStatusCode(url + "list.txt", 5000));
             Assert.Equal("ProtocolError", RemoteFileAPI.GetWebStatusCode(url + "missing", 5000));
             Assert.Equal(new[] { "one", "two", "three" }, RemoteFileAPI.getUrlFileToStringArray(url + "list.txt"));
             Assert.Equal("onetwothree", RemoteFileAPI.getUrlFileToString(url + "list.txt"));

@@ -147,6 +147,46 @@ namespace TTL2ETHTest.Tests
         }
 
         [Fact]
+        public void ScannerWaitsOutNoPortsAndAPortThatWillNotOpen()
+        {
+            Alone.Run(NoPortsThenOneThatWillNotOpen);
+        }
+
+        private static void NoPortsThenOneThatWillNotOpen()
+        {
+            // stops the test host's cables, then its own: no port is left
+            new Cable().Unplug();
+            const string bad = "/dev/ttyUSB70";
+            Form form;
+            ComboBox cmb;
+            ScanningSerialPort scanner = StartScanner("", out form, out cmb);
+            try
+            {
+                Func<string, bool> listed = port => cmb.Items.Cast<string>().Any(i => i.Contains(port));
+                Ui.Until(() => false, 500);
+                // a port listed that is no serial line: chosen as the first, it fails to open, in each round
+                File.WriteAllText("/tmp/ttl2eth-test-notatty", "");
+                System.Diagnostics.Process.Start("ln", "-sf /tmp/ttl2eth-test-notatty " + bad).WaitForExit();
+                Assert.True(Ui.Until(() => listed(bad), 5000));
+                Cable cable = new Cable();
+                Assert.True(Ui.Until(() => listed(cable.ProgramEnd), 5000));
+                Ui.Until(() => false, 1000);
+                Assert.False(SerialPortClass.Port.IsOpen);
+
+                // the scanner goes on: the port chosen next is opened in its next round
+                cmb.Text = "Serial Port (" + cable.ProgramEnd + ")";
+                Assert.True(Ui.Until(() => SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == cable.ProgramEnd, 5000));
+            }
+            finally
+            {
+                ((Thread)scanner.MonitorCom).Abort();
+                SerialPortClass.Port.Close();
+                File.Delete(bad);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void ScannerFallsBackToTheFirstPortWhenTheOpenPortGoesAway()
         {
             Alone.Run(UnplugTheOpenPort);

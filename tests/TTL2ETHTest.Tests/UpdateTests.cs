@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using TTL2ETHModule;
 using Xunit;
 
@@ -47,6 +48,20 @@ namespace TTL2ETHTest.Tests
             Assert.Equal(data, module.Image);
             Assert.Equal(100, progress.Last());
             tcp.tcpClose();
+        }
+
+        [Fact]
+        public void NetworkClosedDuringTheUpdateEndsItInFailure()
+        {
+            Module module = new Module();
+            int port = Ui.FreePort();
+            module.Listen(port);
+            TCPSocket tcp = new TCPSocket(TCPType.TCPClient, "127.0.0.1", port, 0);
+            Assert.True(tcp.tcpOpen());
+            // the user closes the link once the module has taken the first data frame
+            tcp.minetTcpCMD += answer => { if (answer[0] == 0x5A && answer[1] == 8) tcp.tcpClose(); };
+            Run(new UpdateFirmware(new SerialPortClass(), tcp, Data(Images.Make(1, true, 1000)), ConnType.Net), "升级失败");
+            Assert.Null(module.Image);
         }
 
         [Fact]
@@ -154,15 +169,81 @@ namespace TTL2ETHTest.Tests
             Assert.Equal(SerialPortClass.Result.failed, SerialPortClass.rEnd);
         }
 
-        [Fact]
-        public void ModuleThatKeepsAskingForTheFrameAgainEndsTheUpdateInFailure()
+        /// <summary>An update of 300 bytes over the network, with a peer that plays the module on its connection.</summary>
+        private static void RunAgainst(Action<Socket> module, string expected)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Thread peer = new Thread(() =>
+            new Thread(() => module(listener.AcceptSocket())) { IsBackground = true }.Start();
+            TCPSocket tcp = new TCPSocket(TCPType.TCPClient, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, 0);
+            Assert.True(tcp.tcpOpen());
+            Run(new UpdateFirmware(new SerialPortClass(), tcp, Data(Images.Make(1, true, 300)), ConnType.Net), expected);
+            tcp.tcpClose();
+            listener.Stop();
+        }
+
+        private static byte[] ReadFrom(Stream stream, int count)
+        {
+            byte[] b = new byte[count];
+            for (int at = 0, n; at < count; at += n)
+                if ((n = stream.Read(b, at, count - at)) == 0)
+                    return null;
+            return b;
+        }
+
+        [Fact]
+        public void EachFrameWaitsForTheAnswerBeforeItThatComesLate()
+        {
+            // data frames taken ("in") and late answers sent ("out"), in order
+            List<string> seen = new List<string>();
+            RunAgainst(s =>
             {
-                Socket s = listener.AcceptSocket();
+                NetworkStream stream = new NetworkStream(s);
+                Action<byte[]> late = answer => Task.Delay(1200).ContinueWith(_ => { lock (seen) { seen.Add("out"); s.Send(answer); } });
+                int chunks = 0, taken = 0, fives = 0;
+                ReadFrom(stream, 1);
+                s.Send(Answer(0xA9, 0, 0));
+                byte[] head;
+                while ((head = ReadFrom(stream, 5)) != null)
+                {
+                    byte[] rest = ReadFrom(stream, (head[3] << 8 | head[4]) + 4);
+                    if (head[1] == 13)
+                    {
+                        chunks = rest[12];
+                        s.Send(Answer(4, 0, 0));
+                    }
+                    else if (head[1] == 7)
+                        s.Send(Answer(7, 0, 0));
+                    else if (head[1] == 5 && fives++ == 0)
+                        late(Answer(5, 0, 0));
+                    else if (head[1] == 11)
+                    {
+                        lock (seen) seen.Add("in");
+                        late(Answer(8, 0, (byte)(++taken * 100 / chunks)));
+                    }
+                }
+            }, "OK. 请重启设备");
+
+            // the stage 5 answer comes before the first data frame, each frame's answer before the next
+            lock (seen)
+            {
+                int outs = 0, frames = 0;
+                foreach (string e in seen)
+                {
+                    if (e == "out")
+                        outs++;
+                    else
+                        Assert.True(outs > frames++, string.Join(" ", seen));
+                }
+                Assert.Equal(3, frames);
+            }
+        }
+
+        [Fact]
+        public void ModuleThatKeepsAskingForTheFrameAgainEndsTheUpdateInFailure()
+        {
+            RunAgainst(s =>
+            {
                 byte[] buffer = new byte[1024];
                 try
                 {
@@ -170,13 +251,7 @@ namespace TTL2ETHTest.Tests
                         s.Send(Answer(7, 2, 0));
                 }
                 catch (SocketException) { }
-            }) { IsBackground = true };
-            peer.Start();
-            TCPSocket tcp = new TCPSocket(TCPType.TCPClient, "127.0.0.1", port, 0);
-            Assert.True(tcp.tcpOpen());
-            Run(new UpdateFirmware(new SerialPortClass(), tcp, Data(Images.Make(1, true, 300)), ConnType.Net), "升级失败");
-            tcp.tcpClose();
-            listener.Stop();
+            }, "升级失败");
         }
     }
 }
