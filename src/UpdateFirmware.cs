@@ -9,8 +9,8 @@ namespace TTL2ETHTest
 {
     class UpdateFirmware
     {
-        private object _sp;
-        private object _tcp;
+        private SerialPortClass _sp;
+        private TCPSocket _tcp;
         private ConnType _connType;
         private int freamCount;
         private byte[] firmWareData;
@@ -40,17 +40,17 @@ namespace TTL2ETHTest
         {
             SendCMD(new byte[1]{0xA9});
 
-            crcCheckInit((byte[])firmWareData.Clone());
+            crcCheckInit(firmWareData);
 
             //将CTRL第一位置1
-            firmWareData = crcCheck.flagCovert((byte[])firmWareData.Clone());
+            firmWareData = crcCheck.flagCovert(firmWareData);
 
             manageProtocal = new ManageProtocal_V2();
             sendEntity = new SendEntityV2();
             recEntity = new RecEntity();
             freamCount = 0;
 
-            (recEntity as RecEntity).disprogress = new Action<int>((e) =>
+            recEntity.disprogress = new Action<int>((e) =>
             {
                 Console.Write("更新中..." + e.ToString() + "%\n");
                 if (showProgress != null)
@@ -58,33 +58,33 @@ namespace TTL2ETHTest
             });
 
 
-            (recEntity as RecEntity).resetMyStateParamter = new Action(() =>
+            recEntity.resetMyStateParamter = new Action(() =>
             {
                 //下一帧等模块的新应答
-                (recEntity as RecEntity).progress = RecEntity.Progress.wait;
-                (recEntity as RecEntity).P4reSend = 0;
-                (recEntity as RecEntity).P4TimeOut = 0;
+                recEntity.progress = RecEntity.Progress.wait;
+                recEntity.P4reSend = 0;
+                recEntity.P4TimeOut = 0;
 
-                (recEntity as RecEntity).P8reSend = 0;
-                (recEntity as RecEntity).P8TimeOut = 0;
+                recEntity.P8reSend = 0;
+                recEntity.P8TimeOut = 0;
             });
 
-            (recEntity as RecEntity).reSend = new Action<int>((e) =>
+            recEntity.reSend = new Action<int>((e) =>
             {
                 switch (e)
                 {
                     case 4:
-                        (recEntity as RecEntity).P4reSend = 0;
-                        (recEntity as RecEntity).compileP4reSendCMD(
-                            (byte[])manageProtocal.fillCmdAndPayLoad((byte [])sendEntity.getCMD(14), (byte[])sendEntity.getPayLoad()).Clone(),
+                        recEntity.P4reSend = 0;
+                        recEntity.compileP4reSendCMD(
+                            manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(14), sendEntity.getPayLoad()),
                             _connType.ToString() + " Stage4 "
                             );
                         break;
 
                     case 8:
-                        (recEntity as RecEntity).P8reSend = 0;
-                        (recEntity as RecEntity).compileP8reSendCMD(
-                            (byte[])manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(15), (byte[])sendEntity.getPayLoad()).Clone(),
+                        recEntity.P8reSend = 0;
+                        recEntity.compileP8reSendCMD(
+                            manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(15), sendEntity.getPayLoad()),
                             _connType.ToString() + " Stage8 "
                             );
                         break;
@@ -97,17 +97,17 @@ namespace TTL2ETHTest
 
             if (_connType == ConnType.SerialPort)
             {
-                (_sp as SerialPortClass).setRecHook((byte[] redata) =>
+                _sp.setRecHook((byte[] redata) =>
                 {
-                    (recEntity as RecEntity).reciveData((byte[])redata);
+                    recEntity.reciveData(redata);
                 });
             }
             else
             {
                 //TCP
-                (_tcp as TCPSocket).minetTcpCMD += new TCPSocket.manageTcpCMD((e) =>
+                _tcp.minetTcpCMD += new TCPSocket.manageTcpCMD((e) =>
                 {
-                    (recEntity as RecEntity).reciveData((byte[])e);
+                    recEntity.reciveData(e);
                 });
             }
 
@@ -115,24 +115,24 @@ namespace TTL2ETHTest
 
             //创建发送
             {
-                byte[] ssss = (byte[])sendEntity.getCMD(7);
-                byte[] last = new byte[1] { 0 };
-                sendEntity.setCMD(last.Concat(ssss).ToArray());
+                byte[] cmd = sendEntity.getCMD(7);
+                byte[] ctrl = new byte[1] { 0 };
+                sendEntity.setCMD(ctrl.Concat(cmd).ToArray());
                 //清除重发计数器
-                (recEntity as RecEntity).P7reSend = 0;
-                (recEntity as RecEntity).P7TimeOut = 0;
+                recEntity.P7reSend = 0;
+                recEntity.P7TimeOut = 0;
                 //循环发送，直到发送成功
                 while (true)
                 {
                     if (_connType == ConnType.SerialPort)
                     {
-                        (_sp as SerialPortClass).sendCommendTORadio((byte[])manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(7), (byte[])sendEntity.getPayLoad()).Clone());
+                        _sp.sendCommendTORadio(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(7), sendEntity.getPayLoad()));
                     }
                     else
                     {
                         try
                         {
-                            (_tcp as TCPSocket).sendCMDTCP((byte[])manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(7), (byte[])sendEntity.getPayLoad()).Clone());
+                            _tcp.sendCMDTCP(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(7), sendEntity.getPayLoad()));
                         }
                         catch (Exception)
                         {
@@ -140,40 +140,40 @@ namespace TTL2ETHTest
                             return;
                         }
                     }
-                    if ((recEntity as RecEntity).P7reSend > 5 || (recEntity as RecEntity).progress == RecEntity.Progress.error)
+                    if (recEntity.P7reSend > 5 || recEntity.progress == RecEntity.Progress.error)
                     {
-                        if ((recEntity as RecEntity).P7reSend > 5)
+                        if (recEntity.P7reSend > 5)
                             MessageBox.Show("升级失败");
 
                         return;
                     }
-                    else if ((recEntity as RecEntity).progress == RecEntity.Progress.complete)
+                    else if (recEntity.progress == RecEntity.Progress.complete)
                     {
-                        (recEntity as RecEntity).resetMyStateParamter();
+                        recEntity.resetMyStateParamter();
                         break;
                     }
                 }
             }
 
             {
-                byte[] ssss = (byte[])sendEntity.getCMD(5);
-                byte[] last = new byte[1] { 0 };
-                sendEntity.setCMD(last.Concat(ssss).ToArray());
+                byte[] cmd = sendEntity.getCMD(5);
+                byte[] ctrl = new byte[1] { 0 };
+                sendEntity.setCMD(ctrl.Concat(cmd).ToArray());
                 //清除重发计数器
-                (recEntity as RecEntity).P5reSend = 0;
-                (recEntity as RecEntity).P5TimeOut = 0;
+                recEntity.P5reSend = 0;
+                recEntity.P5TimeOut = 0;
                 //循环发送，直到发送成功
                 while (true)
                 {
                     if (_connType == ConnType.SerialPort)
                     {
-                        (_sp as SerialPortClass).sendCommendTORadio((byte[])manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(5), (byte[])sendEntity.getPayLoad()).Clone());
+                        _sp.sendCommendTORadio(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(5), sendEntity.getPayLoad()));
                     }
                     else
                     {
                         try
                         {
-                            (_tcp as TCPSocket).sendCMDTCP((byte[])manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(5), (byte[])sendEntity.getPayLoad()).Clone());
+                            _tcp.sendCMDTCP(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(5), sendEntity.getPayLoad()));
                         }
                         catch (Exception)
                         {
@@ -181,16 +181,16 @@ namespace TTL2ETHTest
                             return;
                         }
                     }
-                    if ((recEntity as RecEntity).P5reSend > 5 || (recEntity as RecEntity).progress == RecEntity.Progress.error)
+                    if (recEntity.P5reSend > 5 || recEntity.progress == RecEntity.Progress.error)
                     {
-                        if ((recEntity as RecEntity).P5reSend > 5)
+                        if (recEntity.P5reSend > 5)
                             MessageBox.Show("升级失败");
 
                         return;
                     }
-                    else if ((recEntity as RecEntity).progress == RecEntity.Progress.complete)
+                    else if (recEntity.progress == RecEntity.Progress.complete)
                     {
-                        (recEntity as RecEntity).resetMyStateParamter();
+                        recEntity.resetMyStateParamter();
                         break;
                     }
                 }
@@ -201,7 +201,7 @@ namespace TTL2ETHTest
 
             //开始传输固件
             freamCount = 1;
-            (recEntity as RecEntity).progress = RecEntity.Progress.wait;
+            recEntity.progress = RecEntity.Progress.wait;
             for (int i = 0; i < ft; i++, freamCount++)
             {
                 int payLoadLength = 128;
@@ -209,8 +209,8 @@ namespace TTL2ETHTest
                 byte[] fwPayload;
 
                 //支持动态STA//AP
-                if ((recEntity as RecEntity).stationMAC != null)
-                    (sendEntity as SendEntityV2).setStationMAC((byte[])(recEntity as RecEntity).stationMAC.Clone());
+                if (recEntity.stationMAC != null)
+                    sendEntity.setStationMAC((byte[])recEntity.stationMAC.Clone());
 
                 if (i >= (ft - 1))
                 {
@@ -219,24 +219,24 @@ namespace TTL2ETHTest
                 //每128个字节发送一帧，将第2帧之后的所有编号置为1
                 if (freamCount == 2)
                 {
-                    byte[] ssss = (byte[])sendEntity.getCMD(7);
-                    byte[] last = new byte[1] { 0x01 };
-                    sendEntity.setCMD(last.Concat(ssss).ToArray());
+                    byte[] cmd = sendEntity.getCMD(7);
+                    byte[] ctrl = new byte[1] { 0x01 };
+                    sendEntity.setCMD(ctrl.Concat(cmd).ToArray());
                 }
                 fwPayload = new byte[payLoadLength];
                 Array.Copy(firmWareData, i * 128, fwPayload, 0, payLoadLength);
                 Console.Write("Calculated crc32:" + CRC.StdCRC(fwPayload, fwPayload.Length).ToString().ToUpper() + "\n");
-                sendData = (byte[])(manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(11), fwPayload));
+                sendData = manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(11), fwPayload);
 
                 if (_connType == ConnType.SerialPort)
                 {
-                    (_sp as SerialPortClass).sendCommendTORadio((byte[])sendData.Clone());
+                    _sp.sendCommendTORadio(sendData);
                 }
                 else
                 {
                     try
                     {
-                        (_tcp as TCPSocket).sendCMDTCP((byte[])sendData.Clone());
+                        _tcp.sendCMDTCP(sendData);
                     }
                     catch (Exception)
                     {
@@ -248,19 +248,19 @@ namespace TTL2ETHTest
                 while(true)
                 {
                     //处理结果
-                    if ((recEntity as RecEntity).P8reSend > 5 || (recEntity as RecEntity).progress == RecEntity.Progress.error)
+                    if (recEntity.P8reSend > 5 || recEntity.progress == RecEntity.Progress.error)
                     {
-                        if ((recEntity as RecEntity).P8reSend > 5)
+                        if (recEntity.P8reSend > 5)
                             MessageBox.Show("升级失败");
 
                         return;
                     }
-                    else if ((recEntity as RecEntity).progress == RecEntity.Progress.complete)
+                    else if (recEntity.progress == RecEntity.Progress.complete)
                     {
-                        (recEntity as RecEntity).resetMyStateParamter();
+                        recEntity.resetMyStateParamter();
                         break;
                     }
-                    else if ((recEntity as RecEntity).progress == RecEntity.Progress.wait)
+                    else if (recEntity.progress == RecEntity.Progress.wait)
                     {
 
                     }
@@ -277,17 +277,17 @@ namespace TTL2ETHTest
             }
         }
 
-        private void SendCMD(byte[] date)
+        private void SendCMD(byte[] data)
         {
             try
             {
                 if (_connType == ConnType.SerialPort)
                 {
-                    (_sp as SerialPortClass).sendCommendTORadio((byte[])date);
+                    _sp.sendCommendTORadio(data);
                 }
                 else
                 {
-                    (_tcp as TCPSocket).sendCMDTCP((byte[])date);
+                    _tcp.sendCMDTCP(data);
                 }
             }
             catch (Exception)
@@ -325,15 +325,15 @@ namespace TTL2ETHTest
                 //每128个字节发送一帧，将第2帧之后的所有编号置为1
                 if (snCounter == 2)
                 {
-                    byte[] ssss = (byte[])sendEntity.getCMD(7);
-                    byte[] last = new byte[1] { 0x01 };
-                    sendEntity.setCMD(last.Concat(ssss).ToArray());
+                    byte[] cmd = sendEntity.getCMD(7);
+                    byte[] ctrl = new byte[1] { 0x01 };
+                    sendEntity.setCMD(ctrl.Concat(cmd).ToArray());
                 }
                 payload = data.Skip((snCounter - 1) * 128).Take(payLoadLength).ToArray();
 
-                sendData = (byte[])(manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(11), (byte[])payload));
+                sendData = manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(11), payload);
 
-                crcCheck.add((byte[])sendData.Clone());
+                crcCheck.add(sendData);
 
             }
 
@@ -365,15 +365,14 @@ namespace TTL2ETHTest
             content[12] = (byte)((tempCount & 0x000000ff) >> 0);
 
             //chunkCRC
-            long valTemp = crcCheck.getVal();
-            UInt32 val = (UInt32)valTemp;
+            UInt32 val = (UInt32)crcCheck.getVal();
             content[13] = (byte)((val & 0xFF000000) >> 24);
             content[14] = (byte)((val & 0x00ff0000) >> 16);
             content[15] = (byte)((val & 0x0000ff00) >> 8);
             content[16] = (byte)((val & 0x000000ff) >> 0);
 
             //fw CRC
-            UInt32 tempCRC32 = (UInt32)CRC.StdCRC(data, data.Length);
+            UInt32 tempCRC32 = CRC.StdCRC(data, data.Length);
             content[17] = (byte)((tempCRC32 & 0xFF000000) >> 24);
             content[18] = (byte)((tempCRC32 & 0x00ff0000) >> 16);
             content[19] = (byte)((tempCRC32 & 0x0000ff00) >> 8);
@@ -381,7 +380,7 @@ namespace TTL2ETHTest
 
             //上面已经进行了全文件的校验，此处不在进行重复校验
             crcCheck = new Crc();
-            crcCheck.add((byte[])content.Clone());
+            crcCheck.add(content);
             long crcfinal = crcCheck.getVal();
 
             //创建发送CRC CRC.NET 不足4位
@@ -392,15 +391,15 @@ namespace TTL2ETHTest
             content[24] = (byte)((temp & 0x000000ff) >> 0);
 
             //创建发送
-            byte[] ssss2 = (byte[])sendEntity.getCMD(13);
-            byte[] last2 = new byte[1] { 0 };
-            sendEntity.setCMD(last2.Concat(ssss2).ToArray());
-            sendData = (byte[])(manageProtocal.fillCmdAndPayLoad((byte[])sendEntity.getCMD(13), (byte[])content));
+            byte[] infoCmd = sendEntity.getCMD(13);
+            byte[] infoCtrl = new byte[1] { 0 };
+            sendEntity.setCMD(infoCtrl.Concat(infoCmd).ToArray());
+            sendData = manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(13), content);
 
              SendCMD(sendData);
 
              crcCheck = new Crc();
-             crcCheck.add((byte[])sendData.Clone());
+             crcCheck.add(sendData);
         }
     }
 }
