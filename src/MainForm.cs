@@ -48,7 +48,7 @@ namespace TTL2ETHTest
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             //串口扫描线程不会自己结束
-            ((Thread)scanningSerialPort.MonitorCom).Abort();
+            scanningSerialPort.MonitorCom.Abort();
             manageProtocal.stopTimer();
             serialPort.CloseSerial();
             if (netOpen)

@@ -11,18 +11,18 @@ namespace TTL2ETHTest
 {
     class ScanningSerialPort 
     {
-        private Object _form;
-        private Object _cmb;
-        public Object MonitorCom;
+        private Form _form;
+        private ComboBox _cmb;
+        public Thread MonitorCom;
         private int currentSerialPortNumber;
 
-        public ScanningSerialPort(System.Windows.Forms.ComboBox cmb)
+        public ScanningSerialPort(ComboBox cmb)
         {
             _form = null;
             _cmb = cmb;
         }
        
-        public ScanningSerialPort(System.Windows.Forms.Form form, System.Windows.Forms.ComboBox cmb)
+        public ScanningSerialPort(Form form, ComboBox cmb)
         {
             _form = form;
             _cmb = cmb;
@@ -31,7 +31,7 @@ namespace TTL2ETHTest
         public void monitorSerialPortChange()
         {
             MonitorCom = new Thread(searchAvailableSerialPort);
-            ((Thread)MonitorCom).Start();
+            MonitorCom.Start();
         }
 
         private string[] proceStrForSerialPort(string[] strs)
@@ -40,10 +40,10 @@ namespace TTL2ETHTest
 
             for (int j = 0; j < strs.Length; j++)
             {
-                string mid_com = proceGetOpenSerialPortName(strs[j]);
+                string portName = proceGetOpenSerialPortName(strs[j]);
 
-                if (mid_com != null)
-                    sort.Add((char)(sort.Count + 65) + ": " + mid_com + " - " + strs[j]);
+                if (portName != null)
+                    sort.Add((char)(sort.Count + 'A') + ": " + portName + " - " + strs[j]);
             }
 
             return (string[])sort.ToArray(typeof(string));
@@ -94,10 +94,9 @@ namespace TTL2ETHTest
         //用BeginInvoke交给界面线程再等它做完：窗体刚打开时Mono的Invoke会在调用者线程上直接执行
         private void onFormThread(Action change)
         {
-            Control form = _form as Control;
-            if (form != null && form.IsHandleCreated)
+            if (_form != null && _form.IsHandleCreated)
             {
-                form.EndInvoke(form.BeginInvoke(change));
+                _form.EndInvoke(_form.BeginInvoke(change));
             }
             else
             {
@@ -111,13 +110,13 @@ namespace TTL2ETHTest
 
             while (true)
             {
-                string[] filenames = this.searchSerialPort();
+                string[] ports = this.searchSerialPort();
                 int i;
 
                 // 没有任何串口设备时，禁用控件
-                if ((filenames == null) || (filenames.Length <= 0))
+                if ((ports == null) || (ports.Length <= 0))
                 {
-                    onFormThread(() => ((ComboBox)_cmb).Items.Clear());
+                    onFormThread(() => _cmb.Items.Clear());
                     //等下一轮扫描
                     Thread.Sleep(3000);
                     continue;
@@ -126,31 +125,31 @@ namespace TTL2ETHTest
                 // 扫描到串口设备时，更新列表控件
                 onFormThread(() =>
                 {
-                    ((ComboBox)_cmb).Items.Clear();
-                    ((ComboBox)_cmb).Items.AddRange(filenames);
+                    _cmb.Items.Clear();
+                    _cmb.Items.AddRange(ports);
                 });
 
                 bool find_com = false;
-                for (int j = 0; j < filenames.Length; j++)
+                for (int j = 0; j < ports.Length; j++)
                 {
-                    i = filenames[j].IndexOf(':');
-                    if (proceGetOpenSerialPortName(filenames[j]) == proceGetOpenSerialPortName(((ComboBox)_cmb).Text))
+                    i = ports[j].IndexOf(':');
+                    if (proceGetOpenSerialPortName(ports[j]) == proceGetOpenSerialPortName(_cmb.Text))
                     {
                         //所选串口已经打开，不动它
-                        if (SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == proceGetOpenSerialPortName(filenames[j]))
+                        if (SerialPortClass.Port.IsOpen && SerialPortClass.Port.PortName == proceGetOpenSerialPortName(ports[j]))
                         {
-                            onFormThread(() => ((ComboBox)_cmb).Text = filenames[j]);
+                            onFormThread(() => _cmb.Text = ports[j]);
                             find_com = true;
                             break;
                         }
                         SerialPortClass.Port.Close();
-                        onFormThread(() => ((ComboBox)_cmb).Text = filenames[j]);
+                        onFormThread(() => _cmb.Text = ports[j]);
 
                         try
                         {
-                            SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[j]);
+                            SerialPortClass.Port.PortName = proceGetOpenSerialPortName(ports[j]);
                             SerialPortClass.Port.Open();
-                            currentSerialPortNumber = ((int)((ComboBox)_cmb).Text[i - 1]) - (int)'A';
+                            currentSerialPortNumber = _cmb.Text[i - 1] - 'A';
 
                             find_com = true;
                             break;
@@ -166,15 +165,15 @@ namespace TTL2ETHTest
                 }
                 if (find_com == false)
                 {
-                    onFormThread(() => ((ComboBox)_cmb).Text = filenames[0]);
+                    onFormThread(() => _cmb.Text = ports[0]);
 
-                    i = filenames[0].IndexOf(':');
+                    i = ports[0].IndexOf(':');
 
                     SerialPortClass.Port.Close();
 
                     try
                     {
-                        SerialPortClass.Port.PortName = proceGetOpenSerialPortName(filenames[0]);
+                        SerialPortClass.Port.PortName = proceGetOpenSerialPortName(ports[0]);
 
                         SerialPortClass.Port.Open();
                     }
@@ -184,7 +183,7 @@ namespace TTL2ETHTest
                         SerialPortClass.Port.Close();
                     }
 
-                    currentSerialPortNumber = ((int)((ComboBox)_cmb).Text[i - 1]) - (int)'A';
+                    currentSerialPortNumber = _cmb.Text[i - 1] - 'A';
                 }
 
                 Thread.Sleep(3000);

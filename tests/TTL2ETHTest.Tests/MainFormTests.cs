@@ -64,7 +64,7 @@ namespace TTL2ETHTest.Tests
 
         private void CloseWindow()
         {
-            Thread scanner = (Thread)Ui.Get<ScanningSerialPort>(form, "scanningSerialPort").MonitorCom;
+            Thread scanner = Ui.Get<ScanningSerialPort>(form, "scanningSerialPort").MonitorCom;
             form.Close();
             Assert.True(scanner.Join(5000), "the scanner's thread ends with the window");
         }

@@ -140,7 +140,7 @@ namespace TTL2ETHTest.Tests
             }
             finally
             {
-                ((Thread)scanner.MonitorCom).Abort();
+                scanner.MonitorCom.Abort();
                 com.CloseSerial();
                 form.Close();
             }
@@ -179,7 +179,7 @@ namespace TTL2ETHTest.Tests
             }
             finally
             {
-                ((Thread)scanner.MonitorCom).Abort();
+                scanner.MonitorCom.Abort();
                 SerialPortClass.Port.Close();
                 File.Delete(bad);
                 form.Close();
@@ -214,7 +214,7 @@ namespace TTL2ETHTest.Tests
             }
             finally
             {
-                ((Thread)scanner.MonitorCom).Abort();
+                scanner.MonitorCom.Abort();
                 com.CloseSerial();
                 form.Close();
             }
