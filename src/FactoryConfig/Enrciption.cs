@@ -16,10 +16,6 @@ namespace TTL2ETHTest.FactoryConfig
         //定义加密常量
         private int encriptionConst = 0x4551;
 
-        private byte encriptionByteLoc;
-
-        private byte encriptionData;
-
         List<byte> byteList = new List<byte>();
 
         List<byte> byteFileList = new List<byte>();
@@ -33,18 +29,10 @@ namespace TTL2ETHTest.FactoryConfig
             // Alternating key bytes: positions 3 and 1 take the high byte 0x45 of 0x4551,
             // positions 0 and 2 take the low byte 0x51. The buffer is changed in place and must
             // hold at least 4 bytes.
-            encriptionByteLoc = (byte)(this.encriptionConst >> 8);
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[3]);
-            buffer[3] = (byte)encriptionData;
-            encriptionByteLoc = (byte)this.encriptionConst;
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[2]);
-            buffer[2] = (byte)encriptionData;
-            encriptionByteLoc = (byte)(this.encriptionConst >> 8);
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[1]);
-            buffer[1] = (byte)encriptionData;
-            encriptionByteLoc = (byte)this.encriptionConst;
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[0]);
-            buffer[0] = (byte)encriptionData;
+            buffer[3] ^= (byte)(this.encriptionConst >> 8);
+            buffer[2] ^= (byte)this.encriptionConst;
+            buffer[1] ^= (byte)(this.encriptionConst >> 8);
+            buffer[0] ^= (byte)this.encriptionConst;
         }
 
 
@@ -56,18 +44,10 @@ namespace TTL2ETHTest.FactoryConfig
         {
             // Same XOR pattern as dataEncription, and XOR undoes itself, so running this on an
             // encoded group restores the original bytes.
-            encriptionByteLoc = (byte)(this.encriptionConst >> 8);
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[3]);
-            buffer[3] = (byte)encriptionData;
-            encriptionByteLoc = (byte)this.encriptionConst;
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[2]);
-            buffer[2] = (byte)encriptionData;
-            encriptionByteLoc = (byte)(this.encriptionConst >> 8);
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[1]);
-            buffer[1] = (byte)encriptionData;
-            encriptionByteLoc = (byte)this.encriptionConst;
-            encriptionData = (byte)(encriptionByteLoc ^ buffer[0]);
-            buffer[0] = (byte)encriptionData;
+            buffer[3] ^= (byte)(this.encriptionConst >> 8);
+            buffer[2] ^= (byte)this.encriptionConst;
+            buffer[1] ^= (byte)(this.encriptionConst >> 8);
+            buffer[0] ^= (byte)this.encriptionConst;
 
         }
 
@@ -163,7 +143,7 @@ namespace TTL2ETHTest.FactoryConfig
 
                             // The check byte is computed over the first seven bytes of the frame,
                             // so it must be filled in after the index and payload are placed.
-                            buffer[7] = crcCheckInit(buffer);
+                            buffer[7] = crcCheckByte(buffer);
                             for (int k = 0; k < 8; k++)
                             {
                                 sw.Write(string.Format("0x{0:X2}, ", buffer[k]));
@@ -195,7 +175,7 @@ namespace TTL2ETHTest.FactoryConfig
             }
         }
 
-        public byte crcCheckInit(byte[] data)
+        public byte crcCheckByte(byte[] data)
         {
             byte[] buf;
             CRC16(data, 7, out buf);
