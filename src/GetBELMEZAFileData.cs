@@ -4,9 +4,9 @@ namespace TTL2ETHTest
 {
     class GetBELMEZAFileData
     {
-        public static bool GetBELMEZATop(object filePath, out byte[] top,out byte[] data)
+        public static bool GetBELMEZATop(string filePath, out byte[] top,out byte[] data)
         {
-            return GetBELMEZATop(new FileStream((string)filePath, FileMode.Open, FileAccess.Read), out top, out data);
+            return GetBELMEZATop(new FileStream(filePath, FileMode.Open, FileAccess.Read), out top, out data);
         }
 
         /// <summary>
@@ -35,12 +35,12 @@ namespace TTL2ETHTest
             // Offsets 0x100 to 0x10F hold 8 byte pairs, and each second byte must be the bitwise
             // complement of the first. The shift by 24 compares only the low 8 bits of the
             // promoted ints.
-            if ((top[0] != ((byte)'A')) ||
-                 (top[1] != ((byte)'T')) ||
-                 (top[2] != ((byte)'K')) ||
-                 (top[3] != ((byte)'1')) ||
-                 (top[4] != ((byte)0x55)) ||
-                 (top[5] != ((byte)0xAA)) ||
+            if ((top[0] != 'A') ||
+                 (top[1] != 'T') ||
+                 (top[2] != 'K') ||
+                 (top[3] != '1') ||
+                 (top[4] != 0x55) ||
+                 (top[5] != 0xAA) ||
                  (((top[0x100])<<24) != ((~top[0x101])<<24)) ||
                  (((top[0x102])<<24) != ((~top[0x103])<<24)) ||
                  (((top[0x104])<<24) != ((~top[0x105])<<24)) ||
@@ -55,31 +55,30 @@ namespace TTL2ETHTest
                 return false;
 
             }
-            byte [] bb = new byte[1];
-            bb[0] = 0;
+            byte sum = 0;
             // The sum wraps modulo 256 and covers header bytes 4 to 511. Byte 2 is outside this
             // range, so it can serve as the stored checksum.
             for (int i = 4; i < 512; i++)
              {
-                 bb[0] += top[i];
+                 sum += top[i];
              }
 
-            byte[] bb1 = new byte[dataLen];
+            byte[] payload = new byte[dataLen];
             br.BaseStream.Seek(512, SeekOrigin.Begin);
-            br.Read(bb1, 0, (int)(dataLen));
+            br.Read(payload, 0, dataLen);
             for (int i = 0; i < dataLen; i++)
             {
-                bb[0] += bb1[i];
+                sum += payload[i];
             }
 
             // Byte 2 was already required to be 'K' above, so the checksum must total that value.
-            if (bb[0] != top[2])
+            if (sum != top[2])
             {
                 br.Close();
                 return false;
             }
 
-            data = bb1;
+            data = payload;
 
             br.Close();
             return true;
