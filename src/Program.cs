@@ -22,19 +22,19 @@ namespace TTL2ETHTest
             Application.Run(new MainForm());
         }
 
-        private static void Application_ThreadException(object sender, object e)
+        private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            Exception ex = ((ThreadExceptionEventArgs)e).Exception;
+            Exception ex = e.Exception;
             string message = "一个线程引发了自定义捕获异常!" + Environment.NewLine + "异常是:" + ex.Message + Environment.NewLine + GetExceptionMsg(ex, string.Empty);
             string cap = Application.ProductName;
             MessageBox.Show(message, cap, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
-        private static void CurrentDomain_UnhandledException(object sender, object e)
+        private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             // ExceptionObject need not be an Exception, so the code falls back to
             // Convert.ToString.
-            object ex = ((UnhandledExceptionEventArgs)e).ExceptionObject;
+            object ex = e.ExceptionObject;
             Exception exception = ex as Exception;
             string text = exception != null ? exception.Message : Convert.ToString(ex);
             string message = "系统发生不可处理的错误!" + Environment.NewLine + "异常是:" + text + Environment.NewLine + GetExceptionMsg(ex, string.Empty);
