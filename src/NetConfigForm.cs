@@ -24,7 +24,7 @@ namespace TTL2ETHTest
 
         private void NetConfigForm_Load(object sender, EventArgs e)
         {
-            string ip =  IPAddress.Parse(((IPEndPoint)tcpSocket.socketClient.RemoteEndPoint).Address.ToString()).ToString(); ;
+            string ip = ((IPEndPoint)tcpSocket.socketClient.RemoteEndPoint).Address.ToString();
             this.cmb_Ipconfig.Items.Add(ip);
 
             cmb_Ipconfig.DropDownStyle = ComboBoxStyle.DropDown;
@@ -34,12 +34,12 @@ namespace TTL2ETHTest
         {
             char keyCode = (char)e.KeyValue;
 
-            if (keyCode == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 e.Handled = false;
                 return;
             }
-            else if (keyCode == 8 || keyCode == 27)
+            else if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Escape)
             {
                 e.Handled = false;
                 return;
