@@ -141,7 +141,7 @@ namespace TTL2ETHTest
           Stream streamResponse = myHttpWebResponse.GetResponseStream();
           try
           {
-              int Length = 128;
+              int chunkSize = 128;
 
               int needRead = (int)length;
 
@@ -151,7 +151,7 @@ namespace TTL2ETHTest
               {
                     if (!finish)
                     {
-                        int num = streamResponse.Read(bRead, offset, Math.Min(Length, needRead));
+                        int num = streamResponse.Read(bRead, offset, Math.Min(chunkSize, needRead));
                         offset += num;
                         if (num == 0)
                         {

@@ -41,7 +41,7 @@ namespace TTL2ETHTest
 
 
         //事件内容向主程序窗体传递
-        private void OnCOMTcpReceiveSumChange(EventArgs eventArgs)
+        private void OnCOMReceiveSumChange(EventArgs eventArgs)
         {
             if (COMReceiveSumChange != null)
             {

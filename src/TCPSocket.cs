@@ -273,12 +273,12 @@ namespace TTL2ETHTest
         /// <summary>
         /// 发送数据时发送的IP，直接硬编码并且关闭接收，验证数据是否真的发送出来
         /// </summary>
-        private string bn = "";
+        private string testIpAddr = "";
 
         public string testIp
         {
-            get { return bn; }
-            set { bn = value; }
+            get { return testIpAddr; }
+            set { testIpAddr = value; }
         }
         #endregion
 
@@ -351,13 +351,13 @@ namespace TTL2ETHTest
         {
         }
 
-        public TCPSocket(TCPType tcp, int targerPort)
+        public TCPSocket(TCPType tcp, int localPort)
         {
             tcpType = tcp;
             // The single-port form uses the broadcast address as the target. The port given is
             // stored as the local port, not the target port.
             targetIp = "255.255.255.255";
-            localProt = targerPort;
+            localProt = localPort;
             GetIp();
         }
 
@@ -706,7 +706,7 @@ namespace TTL2ETHTest
             {
                 // The loop only runs while a target socket exists. If it is null on entry, the
                 // thread ends without raising any event.
-                while (true && this._targetSocket != null)
+                while (this._targetSocket != null)
                 {
                     OnTcpStateChange(EventArgs.Empty);
 
