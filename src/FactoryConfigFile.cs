@@ -41,14 +41,14 @@ namespace TTL2ETHTest
             public byte DNS_IP1, DNS_IP2, DNS_IP3, DNS_IP4;
             public byte ProType;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
-            public byte[] RemotePORT;
+            public byte[] RemoteIP;
             public byte Remote_Port1, Remote_Port2;
             public byte LOCAL_EN;
             public byte Local_Port1, Local_Port2;
             public byte echo;
             public byte UDP_IGMP_Port1, UDP_IGMP_Port2;
             public byte CCNTron;
-            public byte Serpalg;
+            public byte serBaudrate;
             public byte serDataBit;
             public byte serStopBit;
             public byte serCheckBit;
@@ -183,7 +183,7 @@ namespace TTL2ETHTest
             //模式类型
             info.ProType =Convert.ToByte(cmb_WorkType.SelectedIndex);
             //远程IP
-            info.RemotePORT = PackStr(txb_RemoteIp.Text, 16);
+            info.RemoteIP = PackStr(txb_RemoteIp.Text, 16);
             //远程端口  
             info.Remote_Port1 = (byte)(Convert.ToUInt16(txb_RemotePort.Text) >>8);
             info.Remote_Port2 = (byte)(Convert.ToUInt16(txb_RemotePort.Text) );
@@ -200,7 +200,7 @@ namespace TTL2ETHTest
             //ccntron
             info.CCNTron = 0x00;
             //串口波特率
-            info.Serpalg = Convert.ToByte(cmb_Baudrate.SelectedIndex);
+            info.serBaudrate = Convert.ToByte(cmb_Baudrate.SelectedIndex);
             //串口数据位
             info.serDataBit = Convert.ToByte(cmb_DataBit.Text);
             //串口停止位
@@ -264,8 +264,8 @@ namespace TTL2ETHTest
             // exactly these length-1 bytes.
             byte[] new_buffer = new byte[buffer.Length-1];
             Array.Copy(buffer,1,new_buffer,0,new_buffer.Length);
-            byte[] divice_buffer = mydes.encry_3DES(new_buffer);
-            File.WriteAllBytes(FileDir, divice_buffer);
+            byte[] encrypted_buffer = mydes.encry_3DES(new_buffer);
+            File.WriteAllBytes(FileDir, encrypted_buffer);
             MessageBox.Show("保存文件成功");
         }
         private byte GetMsgLeng()
@@ -469,7 +469,7 @@ namespace TTL2ETHTest
             {
                 MessageBox.Show("解析被泄露，请检查文件是否已修改","提示");
             }
-            if (obj.VerWordH != Convert.ToByte(0xF1)|| obj.VerWordL!=Convert.ToByte(0x01))
+            if (obj.VerWordH != 0xF1|| obj.VerWordL!=0x01)
             {
                 MessageBox.Show("可能不属于x-com文件或读取失败", "提示");
             }
@@ -498,9 +498,9 @@ namespace TTL2ETHTest
             txb_DNS.Text = String.Format("{0}.{1}.{2}.{3}", obj.DNS_IP1, obj.DNS_IP2, obj.DNS_IP3, obj.DNS_IP4);
             txb_DNS.Text = txb_DNS.Text.Replace(@"\.{2,}", ".");
             //模式类型
-            cmb_WorkType.SelectedIndex=Convert.ToByte(obj.ProType);
+            cmb_WorkType.SelectedIndex=obj.ProType;
             //远程ip
-            txb_RemoteIp.Text = encoding.GetString(obj.RemotePORT).TrimEnd('\0');
+            txb_RemoteIp.Text = encoding.GetString(obj.RemoteIP).TrimEnd('\0');
             //远程端口
             txb_RemotePort.Text=((UInt16)(obj.Remote_Port1 << 8 | obj.Remote_Port2)).ToString();
             //使用本地端口
@@ -515,7 +515,7 @@ namespace TTL2ETHTest
 
 
             //串口波特率
-            cmb_Baudrate.SelectedIndex = obj.Serpalg;
+            cmb_Baudrate.SelectedIndex = obj.serBaudrate;
             //串口数据位
             cmb_DataBit.SelectedIndex = obj.serDataBit-8;
             //串口停止位
@@ -621,7 +621,7 @@ namespace TTL2ETHTest
             if ((e.KeyChar <= 'f' && e.KeyChar >= 'a' || e.KeyChar <= 'F' && e.KeyChar >= 'A' || e.KeyChar==8))
             {
                 str = txt_FailMsg.Text;
-                str = str + (char)e.KeyChar;
+                str = str + e.KeyChar;
                 if (Regex.IsMatch(str, @"0[xX]([a-fA-F0-9])*$"))
                 {
                     if (flag==1)
