@@ -18,7 +18,7 @@ namespace TTL2ETHTest
         /// Selected image type: 0x01 APP, 0x02 factory parameters, 0x03 module pack, set by the
         /// radio buttons. Starts at 0x01 to match the APP button being checked at design time.
         /// </summary>
-        private byte fwEncod = 0x01;
+        private byte fwType = 0x01;
         private bool isNetUpdate = false;
         /// <summary>
         /// isNetUpdate picks which image class the header must declare: false accepts low nibble 2
@@ -56,7 +56,7 @@ namespace TTL2ETHTest
                 //无效文件，已提示
                 return;
             }
-            if ((byte)lab_Fver.Tag != fwEncod)
+            if ((byte)lab_Fver.Tag != fwType)
             {
                 MessageBox.Show("固件类型与所选类型不符", "提示");
                 return;
@@ -119,24 +119,24 @@ namespace TTL2ETHTest
             // Fraction of the bar's Maximum reached. For example, pro = 50 with Maximum = 100
             // gives 0.5, shown as 53%.
             double upDatePre = pro*1.0/(FwUptProgreebar.Maximum*1.0);
-            int a = (int)(100 * upDatePre);
+            int percent = (int)(100 * upDatePre);
             // Above 3 percent the bar and text run 3 ahead of the real value, so the first steps
             // show as a jump. Both are clamped at the top, so the text reads 100% at most.
-            if(a>3)
+            if(percent>3)
             {
                 FwUptProgreebar.Value = Math.Min(pro + 3, FwUptProgreebar.Maximum);
-                progressValue.Text = "Progeress: " + Math.Min(a + 3, 100) + "%";
+                progressValue.Text = "Progeress: " + Math.Min(percent + 3, 100) + "%";
                 if (pro == 0)
                 {
-                    // With pro equal to 0 inside this branch, a is 0, so this call is only reached
-                    // through the else branch.
+                    // With pro equal to 0 inside this branch, percent is 0, so this call is only
+                    // reached through the else branch.
                     Application.DoEvents();
                 }
             }
             else
             {
                 FwUptProgreebar.Value = pro;
-                progressValue.Text = "Progeress: " + a + "%";
+                progressValue.Text = "Progeress: " + percent + "%";
                 if (pro == 0)
                 {
                     // At the start of a transfer, pending paint messages are pumped so the reset
@@ -158,12 +158,10 @@ namespace TTL2ETHTest
         {
             if (isNetUpdate == false)
             {
-                byte[] Ver = new byte[12];
+                byte[] Ver;
                 byte[] data;
                 bool ret;
 
-                // The 12-byte array is replaced by the 1024-byte header returned through the out
-                // parameter.
                 ret = GetBELMEZAFileData.GetBELMEZATop(FilePathTbx.Text, out Ver, out data);
                 // High nibble 2 of byte 11 is required, and low nibble 2 is required for the
                 // non-network path. An invalid header or checksum also lands in the else branch.
@@ -221,7 +219,7 @@ namespace TTL2ETHTest
             }
             else if(isNetUpdate == true)
             {
-                byte[] Ver = new byte[12];
+                byte[] Ver;
                 byte[] data;
                 bool ret;
 
@@ -284,7 +282,7 @@ namespace TTL2ETHTest
         {
             if(rb_APP.Checked == true)
             {
-                fwEncod = 0x01;
+                fwType = 0x01;
             }
         }
 
@@ -292,7 +290,7 @@ namespace TTL2ETHTest
         {
             if (rb_FactoryPara.Checked == true)
             {
-                fwEncod = 0x02;
+                fwType = 0x02;
             }
         }
 
@@ -300,7 +298,7 @@ namespace TTL2ETHTest
         {
             if (rb_ModulPack.Checked == true)
             {
-                fwEncod = 0x03;
+                fwType = 0x03;
             }
         }
     }
