@@ -218,7 +218,7 @@ namespace TTL2ETHTest
         /// <summary>
         /// 发送一帧命令，等待模块应答或超时
         /// </summary>
-        public void sendCommendTORadio(byte[] buffer)
+        public void sendCMDSerial(byte[] buffer)
         {
             answerCome.Reset();
             SendData(buffer);

@@ -126,7 +126,7 @@ namespace TTL2ETHTest
                 {
                     if (_connType == ConnType.SerialPort)
                     {
-                        _sp.sendCommendTORadio(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(7), sendEntity.getPayLoad()));
+                        _sp.sendCMDSerial(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(7), sendEntity.getPayLoad()));
                     }
                     else
                     {
@@ -167,7 +167,7 @@ namespace TTL2ETHTest
                 {
                     if (_connType == ConnType.SerialPort)
                     {
-                        _sp.sendCommendTORadio(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(5), sendEntity.getPayLoad()));
+                        _sp.sendCMDSerial(manageProtocal.fillCmdAndPayLoad(sendEntity.getCMD(5), sendEntity.getPayLoad()));
                     }
                     else
                     {
@@ -230,7 +230,7 @@ namespace TTL2ETHTest
 
                 if (_connType == ConnType.SerialPort)
                 {
-                    _sp.sendCommendTORadio(sendData);
+                    _sp.sendCMDSerial(sendData);
                 }
                 else
                 {
@@ -283,7 +283,7 @@ namespace TTL2ETHTest
             {
                 if (_connType == ConnType.SerialPort)
                 {
-                    _sp.sendCommendTORadio(data);
+                    _sp.sendCMDSerial(data);
                 }
                 else
                 {

@@ -97,7 +97,7 @@ namespace TTL2ETHTest.Tests
                         far.Flush();
                     });
                     module.Start();
-                    com.sendCommendTORadio(new byte[] { 0xA5, 0, 0 });
+                    com.sendCMDSerial(new byte[] { 0xA5, 0, 0 });
                     lock (hooked) Assert.Equal(new byte[] { 1, 2, 3 }, hooked);
                     module.Join();
                 }
