@@ -42,13 +42,8 @@ namespace TTL2ETHTest.FactoryConfig
         /// <param name="buffer">4字节长度byte</param>
         private void dataDecrypt(byte[] buffer)
         {
-            // Same XOR pattern as dataEncription, and XOR undoes itself, so running this on an
-            // encoded group restores the original bytes.
-            buffer[3] ^= (byte)(this.encriptionConst >> 8);
-            buffer[2] ^= (byte)this.encriptionConst;
-            buffer[1] ^= (byte)(this.encriptionConst >> 8);
-            buffer[0] ^= (byte)this.encriptionConst;
-
+            // XOR undoes itself, so the same key bytes restore the original group.
+            dataEncription(buffer);
         }
 
         /// <summary>
